@@ -1,0 +1,136 @@
+namespace ZalmeRo {
+	using System;
+	using System.Windows.Forms;
+	using System.IO;
+	/// <summary>Class <c>EDIDVesaBlock</c>
+	/// This class inherits from EDIDBlock. This is the 128-byte block used by the Vesa standard.
+	/// </summary>
+	public class EDIDVesaBlock : EDIDBlock {
+
+		/// <summary>
+		/// A base block holds four 18-byte descriptor slots, offsets 54 to 125.
+		/// </summary>
+		public const int 	MAX_4_DESCRIPTORS = 4;
+		public const String strBlockTag = "EDID Base Block";
+		private EDIDHeader							mEIDHeader;
+		private EDIDVendorProductID					mEDIDVendorProductID;
+		private EDIDStructureVersion				mEDIDStructureVersion;
+		private EDIDDisplayFeatures					mEDIDDisplayParameters;
+		private EDIDColorCharacteristics			mEDIDChromaticity;
+		private EDIDEstablishedTimings				mEDIDEstablishedTiming;
+		private EDIDStandardTimings					mEDIDStandardTimings;
+		private EDIDExtensionFlag					mEDIDExtensionFlag;
+		
+		public EDIDVesaBlock() {
+		}
+		
+		public EDIDVesaBlock( byte[] EDIDDrawData, int nBeginOffset, int nBlockSize, int nBlockNumber ) {
+			// CreateBlock here also builds all segments, so the block is fully parsed after
+			// construction.
+			CreateBlock( EDIDDrawData, nBeginOffset, nBlockSize, nBlockNumber );		}
+		
+		public new void CreateBlock( byte[] EDIDDrawData, int nBeginOffset, int nBlockSize, int nEDIDBlockNumber ) {
+			base.CreateBlock( EDIDDrawData, nBeginOffset, nBlockSize, nEDIDBlockNumber );
+			Tag 				= strBlockTag;
+			Text				= string.Format( "Block {0} ({1}) ", EDIDBlockNumber, Tag );
+			BuildEDIDSegments();
+		}
+		public EDIDHeader Header {
+			get {
+				return mEIDHeader;
+			}
+		}
+		public EDIDVendorProductID VendorProductID {
+			get {
+				return mEDIDVendorProductID;
+			}
+		}
+		public EDIDStructureVersion EDIDStructureVersion {
+			get {
+				return mEDIDStructureVersion;
+			}
+		}
+		public EDIDDisplayFeatures EDIDDisplayParameters {
+			get {
+				return mEDIDDisplayParameters;
+			}
+		}
+		public EDIDColorCharacteristics EDIDChromaticity {
+			get {
+				return mEDIDChromaticity;
+			}
+		}
+		public EDIDEstablishedTimings EDIDEstablishedTiming {
+			get {
+				return mEDIDEstablishedTiming;
+			}
+		}
+		public EDIDStandardTimings EDIDStandardTimings {
+			get {
+				return mEDIDStandardTimings;
+			}
+		}
+		public EDIDExtensionFlag EDIDExtensionFlag {
+			get {
+				return mEDIDExtensionFlag;
+			}
+		}
+		/// <summary>
+		/// The features byte selects the analog or digital layout; the generic parse is used only
+		/// to read that choice and is then replaced.
+		/// </summary>
+		private void CreateEDIDDisplayParameters( EDIDDisplayFeatures displayParameters ) {
+			if( displayParameters.VideoInputSignal == VideoInputSignal.Analog ) {
+				EDIDDisplayAnalogFeatures displayAnalogFeatures = new EDIDDisplayAnalogFeatures();
+				displayAnalogFeatures.Create( displayParameters.EDIDBuffer, displayParameters.BeginOffset, displayParameters.EDIDBlockNumber );
+				mEDIDDisplayParameters = displayAnalogFeatures;
+			} else if( displayParameters.VideoInputSignal == VideoInputSignal.Digital ) {
+				EDIDDisplayDigitalFeatures displayAnalogFeatures = new EDIDDisplayDigitalFeatures();
+				displayAnalogFeatures.Create( displayParameters.EDIDBuffer, displayParameters.BeginOffset, displayParameters.EDIDBlockNumber );
+				mEDIDDisplayParameters = displayAnalogFeatures;
+			} 
+			// If the input signal is neither analog nor digital, the field keeps its previous
+			// value, which may be null, and that value is added.
+			this.AddEDIDSegment( mEDIDDisplayParameters );
+		}
+		/// <summary>
+		/// Segments are added in block order from offset 0 to 126, which is the order
+		/// SetSelectedInfo searches them.
+		/// </summary>
+		public new void BuildEDIDSegments() {
+			base.BuildEDIDSegments();
+			if( IsBuildEDIDSegmentsReady() ) {
+				mEIDHeader							= new EDIDHeader();
+				mEIDHeader.Create( EDIDBuffer, EDIDHeader.HEADER_BEGIN_OFFSET_0_BYTE, EDIDBlockNumber );
+				base.AddEDIDSegment( mEIDHeader );
+				mEDIDVendorProductID				= new EDIDVendorProductID();
+				mEDIDVendorProductID.Create( EDIDBuffer, EDIDVendorProductID.VENDOR_PRODUCT_CODE_BEGIN_OFFSET_8_BYTES, EDIDBlockNumber );
+				base.AddEDIDSegment( mEDIDVendorProductID );
+				mEDIDStructureVersion				= new EDIDStructureVersion();
+				mEDIDStructureVersion.Create( EDIDBuffer, EDIDStructureVersion.VERSION_BEGIN_OFFSET_18_BYTES, EDIDBlockNumber );
+				base.AddEDIDSegment( mEDIDStructureVersion );
+				EDIDDisplayFeatures displayParameters	= new EDIDDisplayFeatures();
+				displayParameters.Create( DrawData, EDIDDisplayFeatures.FEATURES_BEGIN_OFFSET_20_BYTES, EDIDBlockNumber );
+				CreateEDIDDisplayParameters( displayParameters );
+				// This must run before BuildEDIDDescriptorList, because the first detailed timing
+				// reads this flag to mark itself as preferred.
+				IsPreferredTimings = displayParameters.PreferredTimingMode == PreferredTimingMode.Yes;
+				mEDIDChromaticity					= new EDIDColorCharacteristics();
+				mEDIDChromaticity.Create( DrawData, EDIDColorCharacteristics.VERSION_BEGIN_OFFSET_25_BYTES, EDIDBlockNumber );
+				base.AddEDIDSegment( mEDIDChromaticity );
+				mEDIDEstablishedTiming				= new EDIDEstablishedTimings();
+				mEDIDEstablishedTiming.Create( DrawData, EDIDEstablishedTimings.VERSION_BEGIN_OFFSET_35_BYTES, EDIDBlockNumber );
+				base.AddEDIDSegment( mEDIDEstablishedTiming );
+				mEDIDStandardTimings				= new EDIDStandardTimings();
+				mEDIDStandardTimings.Create( DrawData, EDIDStandardTimings.STANDARD_TIMINGS_BEGIN_OFFSET_38_BYTES, EDIDStandardTimings.STANDARD_8_ELEMENTS_16_BYTES, EDIDBlockNumber, EDIDStandardTimings.SIZE_1_BYTE );
+				base.AddEDIDSegment( mEDIDStandardTimings );
+				// Descriptors go between the standard timings and the extension flag so the list
+				// stays in offset order.
+				this.BuildEDIDDescriptorList( DrawData, EDIDMonitorDescriptor.MONITOR_LIMITS_BEGIN_OFFSET_54_BYTES, EDIDMonitorDescriptor.MONITOR_LIMITS_SIZE_18_BYTES, MAX_4_DESCRIPTORS );
+				mEDIDExtensionFlag					= new EDIDExtensionFlag();
+				mEDIDExtensionFlag.Create( DrawData, EDIDExtensionFlag.EXTENSIONS_BEGIN_OFFSET_126_BYTES, EDIDBlockNumber );
+				base.AddEDIDSegment( mEDIDExtensionFlag );
+			}
+		}
+	}
+}
