@@ -68,7 +68,7 @@ namespace ZalmeRo
 
                 // Detailed timings are parsed from the header's DTD offset up to the count that
                 // fits before byte 126.
-                this.BuildEDIDDescriptorList(this.DrawData, this.FirstDescriptorBlockStartOffset, EDIDDetailedDTDTiming.DTD_TIMING_SIZE_18_BYTES, this.MaxNumberOfDTDBlocks);
+                this.BuildEDIDDescriptorList(this.DrawData, this.FirstDescriptorBlockStartOffset, EDIDDetailedTimingDescriptor.SIZE_18_BYTES, this.MaxNumberOfDTDBlocks);
 
                 // With no timings, padding is taken to start where the data-block walk stopped.
                 int nPostDTDPaddingBeginOffset = nBeginOffset;
@@ -77,7 +77,7 @@ namespace ZalmeRo
                 {
                     // With timings, padding begins right after the last one, e.g. an offset of
                     // 0x20 with 3 DTDs gives 0x20 + 54 = 0x56.
-                    nPostDTDPaddingBeginOffset = this.mCEAHeader.DTDsStartingOffset + EDIDDetailedDTDTiming.DTD_TIMING_SIZE_18_BYTES * nTotalDTD;
+                    nPostDTDPaddingBeginOffset = this.mCEAHeader.DTDsStartingOffset + EDIDDetailedTimingDescriptor.SIZE_18_BYTES * nTotalDTD;
                 }
                 int nSizePostDTDPadding = PostDTDPaddingSize(nPostDTDPaddingBeginOffset);
                 if (nSizePostDTDPadding > 0)
@@ -180,7 +180,7 @@ namespace ZalmeRo
             get
             {
                 int nTotalSpace = 126 - this.FirstDescriptorBlockStartOffset;
-                int nDTDCount = nTotalSpace / EDIDDetailedDTDTiming.DTD_TIMING_SIZE_18_BYTES;
+                int nDTDCount = nTotalSpace / EDIDDetailedTimingDescriptor.SIZE_18_BYTES;
                 return nDTDCount;
             }
         }

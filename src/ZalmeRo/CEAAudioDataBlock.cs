@@ -90,8 +90,8 @@ namespace ZalmeRo
 
                 // Descriptor n starts after the 1-byte block header at BeginOffset + 1 + 3n. For
                 // example, with BeginOffset 4 and n = 2 it starts at byte 11.
-                nOffsetTmp = BeginOffset + 1 + nIdx * CEAShortAudioDescriptor.AUD_SHORT_AUDIO_DESCRIPTOR_SIZE_3_BYTES;
-                nBlockSizeTmp = CEAShortAudioDescriptor.AUD_SHORT_AUDIO_DESCRIPTOR_SIZE_3_BYTES;
+                nOffsetTmp = BeginOffset + 1 + nIdx * CEAShortAudioDescriptor.BLOCK_SIZE_3_BYTES;
+                nBlockSizeTmp = CEAShortAudioDescriptor.BLOCK_SIZE_3_BYTES;
 
                 int nDescriptorIndex = nIdx + 1;
                 // A generic descriptor is parsed first only to read its format code. It is then
@@ -159,7 +159,7 @@ namespace ZalmeRo
 
                 // Gives the 1-based byte position within one descriptor. For example, payload
                 // index 7 lands in descriptor 3 (index 2) at position 2.
-                int localOffset = nIdx % CEAShortAudioDescriptor.AUD_SHORT_AUDIO_DESCRIPTOR_SIZE_3_BYTES + 1;
+                int localOffset = nIdx % CEAShortAudioDescriptor.BLOCK_SIZE_3_BYTES + 1;
                 if (localOffset == 1)
                 {
                     this.SelectedInfo.SelectedLabel = "Audio Format Code";
@@ -220,7 +220,7 @@ namespace ZalmeRo
             {
                 // For example, a payload length of 10 gives 3 descriptors, and the leftover byte
                 // is ignored.
-                int nMaxAudioDescriptors = PayloadLength / CEAShortAudioDescriptor.AUD_SHORT_AUDIO_DESCRIPTOR_SIZE_3_BYTES;
+                int nMaxAudioDescriptors = PayloadLength / CEAShortAudioDescriptor.BLOCK_SIZE_3_BYTES;
                 return nMaxAudioDescriptors;
             }
         }
@@ -253,7 +253,8 @@ namespace ZalmeRo
                     char charSelectedCellNumber = strDisplayName[strDisplayName.Length - 1];
                     if (Int32.TryParse("" + charSelectedCellNumber, out nSelectedCellNumber))
                     {
-                        UpdateSelectedCells(nSelectedCellNumber + BeginOffset);
+                        // Descriptor N fills the 3 bytes at BeginOffset + 1 + 3(N - 1).
+                        UpdateSelectedCells(BeginOffset + 1 + (nSelectedCellNumber - 1) * CEAShortAudioDescriptor.BLOCK_SIZE_3_BYTES, CEAShortAudioDescriptor.BLOCK_SIZE_3_BYTES);
                         return;
                     }
                 }

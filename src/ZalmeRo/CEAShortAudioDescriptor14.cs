@@ -16,6 +16,7 @@ namespace ZalmeRo
     {
 
         public const string strDisplayNameReserved = "Reserved";
+        public const string strDisplayNameProfile = "Profile";
 
         //Byte 2
         //Bits 7~3 - Reserved (0)
@@ -54,7 +55,7 @@ namespace ZalmeRo
         [Browsable(true)]
         [TypeConverter(typeof(ArrayConverter))]
         [DisplayName(strDisplayNameReserved)]
-        [Category(strAudioCategory)]
+        [Category(strCategory)]
         [Description("Reserved")]
         [PropertyOrder(10)]
         public int Reserved
@@ -71,7 +72,7 @@ namespace ZalmeRo
         [Browsable(true)]
         [TypeConverter(typeof(ArrayConverter))]
         [DisplayName(strDisplayNameProfile)]
-        [Category(strAudioCategory)]
+        [Category(strCategory)]
         [Description("Profile")]
         [PropertyOrder(11)]
         public int Profile

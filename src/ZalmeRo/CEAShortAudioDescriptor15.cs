@@ -44,7 +44,7 @@ namespace ZalmeRo
         /// Audio code format extension
         /// </summary>
         [Description("Audio Code Format Extension")]
-        [Category(strCategoryAudioDescriptor)]
+        [Category(strCategory)]
         [PropertyOrder(11)]
         [DisplayName(strDisplayNameAudioCodeFormatExtension)]
         [Browsable(true)]

@@ -27,17 +27,17 @@ namespace ZalmeRo
 
         #region Member Variables
 
-        private FLW_FRW_Channel mFLW_FRW_Channel = null;
-        private RLC_RRC_Channel mRLC_RRC_Channel = null;
-        private FLC_FRC_Channel mFLC_FRC_Channel = null;
-        private RC_Channel mRC_Channel = null;
-        private RL_RR_Channel mRL_RR_Channel = null;
-        private FC_Channel mFC_Channel = null;
-        private LFE_Channel mLFE_Channel = null;
-        private FL_FR_Channel mFL_FR_Channel = null;
-        private FCH_Channel mFCH_Channel = null;
-        private TC_Channel mTC_Channel = null;
-        private FLH_FRH_Channel mFLH_FRH_Channel = null;
+        private FLW_FRW_Channel mFLW_FRW_Channel = FLW_FRW_Channel.No;
+        private RLC_RRC_Channel mRLC_RRC_Channel = RLC_RRC_Channel.No;
+        private FLC_FRC_Channel mFLC_FRC_Channel = FLC_FRC_Channel.No;
+        private RC_Channel mRC_Channel = RC_Channel.No;
+        private RL_RR_Channel mRL_RR_Channel = RL_RR_Channel.No;
+        private FC_Channel mFC_Channel = FC_Channel.No;
+        private LFE_Channel mLFE_Channel = LFE_Channel.No;
+        private FL_FR_Channel mFL_FR_Channel = FL_FR_Channel.No;
+        private FCH_Channel mFCH_Channel = FCH_Channel.No;
+        private TC_Channel mTC_Channel = TC_Channel.No;
+        private FLH_FRH_Channel mFLH_FRH_Channel = FLH_FRH_Channel.No;
 
         private byte mSpeakerByte1 = 0;
         private byte mSpeakerByte2 = 0;
@@ -57,7 +57,7 @@ namespace ZalmeRo
 
         /// <summary>
         /// Must run before the grid reads any channel property, because all eleven channel fields
-        /// stay null until this fills them. GetByte indexes relative to the block, so index 0 is
+        /// stay No until this fills them. GetByte indexes relative to the block, so index 0 is
         /// the header byte and 1 and 2 are the two speaker bytes.
         /// </summary>
         public void CreateBlock(byte[] EDIDBufferSource, int nBeginOffset, int nBlockSize, int nBlockNumber)

@@ -54,7 +54,7 @@ namespace ZalmeRo
             {
                 this.SelectedInfo.SelectedLabel = CEAVendorSpecificVideoBlock.strDisplayNameIEEERegID;
             }
-            else if (nOffset == CEAExtDataBlockHeader.EXTENDED_TAG_OFFSET_0x01)
+            else if (nOffset == CEAVendorSpecificAudioBlock.EXT_TAG_LOCAL_OFFSET_0x01)
             {
                 this.SelectedInfo.SelectedLabel = CEADataBlockHeader.strDisplayNameExtendedTypeTag;
             }
@@ -76,7 +76,7 @@ namespace ZalmeRo
                 // Extended Tag Code
                 else if (this.FindDisplayName(e, CEADataBlockHeader.strDisplayNameExtendedTypeTag))
                 {
-                    this.UpdateSelectedCells(this.BeginOffset + CEAExtDataBlockHeader.EXTENDED_TAG_OFFSET_0x01, 1);
+                    this.UpdateSelectedCells(this.BeginOffset + CEAVendorSpecificAudioBlock.EXT_TAG_LOCAL_OFFSET_0x01, 1);
                 }
                 // Vendor-Specific Payload
                 else if (this.FindDisplayName(e, CEAVendorSpecificVideoBlock.strDisplayNameVendorSpecificVideoPayload))

@@ -156,7 +156,7 @@ namespace ZalmeRo
 
         //*************************************
         [Category(strCategoryVideoDataBlock)]
-		[DisplayName(strBlockType)]
+		[DisplayName(strDisplayNameBlockTypeTag)]
         [XmlElement]
         [Browsable(true)]
         [PropertyOrder(0)]
@@ -175,7 +175,7 @@ namespace ZalmeRo
 
         //*************************************
         [TypeConverter(typeof(ExpandableObjectConverter))]
-        [DisplayName(strPayloadLength)]
+        [DisplayName(strDisplayNamePayloadLength)]
         [Browsable(true)]
         [PropertyOrder(1)]
         [Category(strCategoryVideoDataBlock), Description("Length of the Following Data Block Payload (in Byes)")]

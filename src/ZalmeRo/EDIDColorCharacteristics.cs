@@ -33,6 +33,16 @@ namespace ZalmeRo
             RedXOffset = 27;
 
         /// <summary>
+        /// SPLIT_BITS_BIT3 to SPLIT_BITS_BIT0 name the bits of a low-order byte that hold the
+        /// two least significant bits of a color coordinate (bits 3 and 2 for x, 1 and 0 for y)
+        /// </summary>
+        public const int
+            SPLIT_BITS_BIT3 = 3,
+            SPLIT_BITS_BIT2 = 2,
+            SPLIT_BITS_BIT1 = 1,
+            SPLIT_BITS_BIT0 = 0;
+
+        /// <summary>
         /// strCategoryColorCharacteristics describes the Color Characteristics
         /// </summary>
         public const string

@@ -92,7 +92,7 @@ namespace ZalmeRo
 
         [Browsable(true)]
         [PropertyOrder(0)]
-        [Category(EDIDMonitorDescriptorTag.strCategoryMonitorDescriptor)]
+        [Category(EDIDMonitorDescriptor.strMonitorDescriptorCategory)]
         [DisplayName(EDIDColorPoint.strDisplayNameWhitePointIndex)]
         [TypeConverter(typeof(ArrayConverter))]
         public byte WhitePointIndexNumber
@@ -103,7 +103,7 @@ namespace ZalmeRo
 
         [Browsable(true)]
         [PropertyOrder(1)]      
-        [Category(EDIDMonitorDescriptorTag.strCategoryMonitorDescriptor)]
+        [Category(EDIDMonitorDescriptor.strMonitorDescriptorCategory)]
         [DisplayName(EDIDColorPoint.strDisplayNameWhiteX)]
         [TypeConverter(typeof(ArrayConverter))]
         public double WhiteX
@@ -114,7 +114,7 @@ namespace ZalmeRo
 
         [Browsable(true)]
         [PropertyOrder(2)]
-        [Category(EDIDMonitorDescriptorTag.strCategoryMonitorDescriptor)]
+        [Category(EDIDMonitorDescriptor.strMonitorDescriptorCategory)]
         [DisplayName(EDIDColorPoint.strDisplayNameWhiteY)]
         [TypeConverter(typeof(ArrayConverter))]
         public double WhiteY
@@ -125,7 +125,7 @@ namespace ZalmeRo
 
         [Browsable(true)]
         [PropertyOrder(3)]
-        [Category(EDIDMonitorDescriptorTag.strCategoryMonitorDescriptor)]
+        [Category(EDIDMonitorDescriptor.strMonitorDescriptorCategory)]
         [DisplayName(EDIDColorPoint.strDisplayNameGamma)]
         [TypeConverter(typeof(ArrayConverter))]
         public double Gamma

@@ -123,7 +123,7 @@ namespace ZalmeRo
 
         [Browsable(true)]
         [PropertyOrder(4)]
-        [Category(EDIDMonitorDescriptor.strCategoryMonitorDescriptor)]
+        [Category(EDIDMonitorDescriptor.strMonitorDescriptorCategory)]
         [DisplayName(strDisplayNameColorPoints)]
         [Editor(typeof(ActionsEditor), typeof(UITypeEditor))]
         [TypeConverter(typeof(UserCollectionConverter))]

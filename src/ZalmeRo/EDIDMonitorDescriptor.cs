@@ -23,6 +23,8 @@ namespace ZalmeRo
         public const int DESCRIPTOR_HEADER_SIZE_5_BYTES = 5;
         public const int DESCRIPTOR_DATA_SIZE_13_BYTES = 13;
         public const int BLOCK_SIZE_18_BYTES = 18;
+        // The first of the base block's four descriptors starts at 36h.
+        public const int MONITOR_LIMITS_BEGIN_OFFSET_54_BYTES = 54;
 
         public const int REQUIRED_FLAG_START_BYTE_0 = 0;
         public const int RESERVED_FLAG_START_BYTE_2 = 2;
@@ -126,11 +128,11 @@ namespace ZalmeRo
                 }
                 else if (FindDisplayName(e, strDisplayNameDescriptorDataTypeTag))
                 {
-                    UpdateSelectedCells(BeginOffset + DESCRIPTOR_DATA_TYPE_TAG_START_BYTE_3);
+                    UpdateSelectedCells(BeginOffset + DESCRIPTOR_DATA_TYPE_TAG_START_BYTE_3, 1);
                 }
                 else if (FindDisplayName(e, strDisplayNameBlockFlag))
                 {
-                    UpdateSelectedCells(BeginOffset + DESCRIPTOR_USED_INDICATOR_FLAG_START_BYTE_4);
+                    UpdateSelectedCells(BeginOffset + DESCRIPTOR_USED_INDICATOR_FLAG_START_BYTE_4, 1);
                 }
             }
         }

@@ -1180,7 +1180,7 @@ namespace ZalmeRo
                     nDataBeginOffset = this.BeginOffset + 5;
 
                     //Select 13 bytes
-                    this.UpdateSelectedCells(nDataBeginOffset, EDIDMonitorDescriptor.DESCRIPTOR_SIZE_13_BYTES);
+                    this.UpdateSelectedCells(nDataBeginOffset, EDIDMonitorDescriptor.DESCRIPTOR_DATA_SIZE_13_BYTES);
                 }
             }
         }

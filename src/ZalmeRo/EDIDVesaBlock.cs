@@ -101,34 +101,34 @@ namespace ZalmeRo {
 			base.BuildEDIDSegments();
 			if( IsBuildEDIDSegmentsReady() ) {
 				mEIDHeader							= new EDIDHeader();
-				mEIDHeader.Create( EDIDBuffer, EDIDHeader.HEADER_BEGIN_OFFSET_0_BYTE, EDIDBlockNumber );
+				mEIDHeader.Create( EDIDBuffer, EDIDHeader.BLOCK_OFFSET_0x00, EDIDBlockNumber );
 				base.AddEDIDSegment( mEIDHeader );
 				mEDIDVendorProductID				= new EDIDVendorProductID();
-				mEDIDVendorProductID.Create( EDIDBuffer, EDIDVendorProductID.VENDOR_PRODUCT_CODE_BEGIN_OFFSET_8_BYTES, EDIDBlockNumber );
+				mEDIDVendorProductID.Create( EDIDBuffer, EDIDVendorProductID.BLOCK_OFFSET_0x08, EDIDBlockNumber );
 				base.AddEDIDSegment( mEDIDVendorProductID );
 				mEDIDStructureVersion				= new EDIDStructureVersion();
-				mEDIDStructureVersion.Create( EDIDBuffer, EDIDStructureVersion.VERSION_BEGIN_OFFSET_18_BYTES, EDIDBlockNumber );
+				mEDIDStructureVersion.Create( EDIDBuffer, EDIDStructureVersion.BLOCK_OFFSET_0x12, EDIDBlockNumber );
 				base.AddEDIDSegment( mEDIDStructureVersion );
 				EDIDDisplayFeatures displayParameters	= new EDIDDisplayFeatures();
-				displayParameters.Create( DrawData, EDIDDisplayFeatures.FEATURES_BEGIN_OFFSET_20_BYTES, EDIDBlockNumber );
+				displayParameters.Create( DrawData, EDIDDisplayFeatures.OFFESET_0x14, EDIDBlockNumber );
 				CreateEDIDDisplayParameters( displayParameters );
 				// This must run before BuildEDIDDescriptorList, because the first detailed timing
 				// reads this flag to mark itself as preferred.
 				IsPreferredTimings = displayParameters.PreferredTimingMode == PreferredTimingMode.Yes;
 				mEDIDChromaticity					= new EDIDColorCharacteristics();
-				mEDIDChromaticity.Create( DrawData, EDIDColorCharacteristics.VERSION_BEGIN_OFFSET_25_BYTES, EDIDBlockNumber );
+				mEDIDChromaticity.Create( DrawData, EDIDColorCharacteristics.OFFSET_0x19, EDIDBlockNumber );
 				base.AddEDIDSegment( mEDIDChromaticity );
 				mEDIDEstablishedTiming				= new EDIDEstablishedTimings();
-				mEDIDEstablishedTiming.Create( DrawData, EDIDEstablishedTimings.VERSION_BEGIN_OFFSET_35_BYTES, EDIDBlockNumber );
+				mEDIDEstablishedTiming.Create( DrawData, EDIDEstablishedTimings.BLOCK_OFFSET_0x23, EDIDBlockNumber );
 				base.AddEDIDSegment( mEDIDEstablishedTiming );
 				mEDIDStandardTimings				= new EDIDStandardTimings();
-				mEDIDStandardTimings.Create( DrawData, EDIDStandardTimings.STANDARD_TIMINGS_BEGIN_OFFSET_38_BYTES, EDIDStandardTimings.STANDARD_8_ELEMENTS_16_BYTES, EDIDBlockNumber, EDIDStandardTimings.SIZE_1_BYTE );
+				mEDIDStandardTimings.Create( DrawData, EDIDStandardTimings.BLOCK_OFFSET_0x26, EDIDStandardTimings.SIZE_16_BYTES, EDIDBlockNumber, EDIDStandardTimings.SIZE_1_BYTE );
 				base.AddEDIDSegment( mEDIDStandardTimings );
 				// Descriptors go between the standard timings and the extension flag so the list
 				// stays in offset order.
-				this.BuildEDIDDescriptorList( DrawData, EDIDMonitorDescriptor.MONITOR_LIMITS_BEGIN_OFFSET_54_BYTES, EDIDMonitorDescriptor.MONITOR_LIMITS_SIZE_18_BYTES, MAX_4_DESCRIPTORS );
+				this.BuildEDIDDescriptorList( DrawData, EDIDMonitorDescriptor.MONITOR_LIMITS_BEGIN_OFFSET_54_BYTES, EDIDMonitorDescriptor.BLOCK_SIZE_18_BYTES, MAX_4_DESCRIPTORS );
 				mEDIDExtensionFlag					= new EDIDExtensionFlag();
-				mEDIDExtensionFlag.Create( DrawData, EDIDExtensionFlag.EXTENSIONS_BEGIN_OFFSET_126_BYTES, EDIDBlockNumber );
+				mEDIDExtensionFlag.Create( DrawData, EDIDExtensionFlag.OFFSET_0x7E, EDIDBlockNumber );
 				base.AddEDIDSegment( mEDIDExtensionFlag );
 			}
 		}

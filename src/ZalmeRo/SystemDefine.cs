@@ -46,6 +46,14 @@ namespace ZalmeRo
         public int VerticalAspectRatio;
     }
 
+    /// <summary>
+    /// Block numbers of an EDID; block 0 is always the VESA base block.
+    /// </summary>
+    public struct EDIDBlockType
+    {
+        public const int Vesa = 0;
+    }
+
 
     #endregion
 }
