@@ -1,0 +1,59 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ZalmeRo.Tests
+{
+    public class EDIDFileTests
+    {
+        static string Dir(string name)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "zalmero-tests", name);
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void ReadsBaseAndCEABlocksAsTheGridShowsThem()
+        {
+            string path = EdidSample.Write(Dir("read"), "monitor.bin", EdidSample.Join(EdidSample.BaseBlock(true, 1), EdidSample.CeaBlock()));
+            EDID edid = new EDID(EDIDSource.BinaryFile);
+
+            Assert.Equal(256, edid.ReadEDIDFile(path));
+            Assert.Equal(2, edid.CountBlocks);
+            EDIDVesaBlock vesa = Assert.IsType<EDIDVesaBlock>(edid.EDIDBlock(0));
+            CEA861EBlock cea = Assert.IsType<CEA861EBlock>(edid.EDIDBlock(1));
+
+            EDIDSegment vendor = Assert.IsType<EDIDVendorProductID>(vesa.EDIDSegmentList[1]);
+            Assert.Equal("ABC", Grid.Value(vendor, "ID Manufacturer Name"));
+            Assert.Equal("2020", Grid.Value(vendor, "Year of Manufacture"));
+            Assert.Equal("3", Grid.Value(vesa.EDIDSegmentList[2], "Revision Number"));
+            Assert.IsType<EDIDDisplayDigitalFeatures>(vesa.EDIDSegmentList[3]);
+            Assert.Equal("0.312", Grid.Value(vesa.EDIDSegmentList[4], "Default White Point", "White X"));
+            Assert.Equal("1280", Grid.Value(vesa.EDIDSegmentList[6], "Standard Timing Identifications", "Standard Timing Identification 1", "Horizontal Active Pixels"));
+            Assert.Equal("1920", Grid.Value(vesa.EDIDSegmentList[7], "Horizontal Active Pixels"));
+            Assert.Equal("Monitor Range Limits", Grid.Value(vesa.EDIDSegmentList[8], "Descriptor Data Type Tag"));
+            Assert.Equal("TESTMON", Grid.Value(vesa.EDIDSegmentList[9], "Monitor Name"));
+            Assert.Equal(1, edid.CountExtensionBlocks);
+
+            Assert.Equal("1920x1080p @ 59.94/60Hz - HDTV (16:9, 1:1)", Grid.Value(cea.CEAVideoDataBlock, "Video Descriptors (SVDs)", "Video Descriptor 1", "Video Descriptor Format"));
+            Assert.Equal("Block Type Tag", Grid.Property(cea.CEAVideoDataBlock, "Block Type Tag").DisplayName);
+            Assert.Equal("3", Grid.Value(cea.CEAVideoDataBlock, "Payload Length"));
+            Assert.Equal("2 (AC-3)", Grid.Value(cea.CEAAudioDataBlock, "Audio Descriptors", "Audio Descriptor 2", "Audio Format Code"));
+            Assert.Equal("6", Grid.Value(cea.CEAAudioDataBlock, "Audio Descriptors", "Audio Descriptor 2", "Maximum Channels"));
+            Assert.Equal("Yes", Grid.Value(cea.CEASpeakerAllocationDataBlock, "FL/FR"));
+            Assert.Equal("No", Grid.Value(cea.CEASpeakerAllocationDataBlock, "FLW/FRW"));
+            Assert.Equal("0x000C03", Grid.Value(cea.CEAVendorSpecificDataBlock, "IEEE Registration Identifier"));
+            Assert.Equal("1280", Grid.Value(cea.EDIDSegmentList[6], "Horizontal Active Pixels"));
+
+            // A click on the audio block's header byte, then on the row of its second descriptor.
+            edid.SetSelectedInfo(new SelectedInfo(8, true, 1));
+            Assert.Same(cea.CEAAudioDataBlock, edid.SelectedEDIDSegment);
+            PropertyGrid grid = new PropertyGrid();
+            grid.SelectedObject = edid.SelectedEDIDSegment;
+            grid.SelectedGridItemChanged += (sender, e) => edid.SelectedEDIDSegment.UpdateSelectedInfo(edid.SelectedInfo, e);
+            grid.SelectedGridItem = Grid.Row(grid, "Audio Descriptor 2");
+            Assert.Equal(new[] { 12, 13, 14 }, edid.SelectedInfo.SelectedCellNumbers);
+        }
+    }
+}
