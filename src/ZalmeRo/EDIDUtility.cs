@@ -176,8 +176,9 @@ namespace ZalmeRo
                     // The extension count is read from the base block's extension flag, not from
                     // the list length. The two can differ when the file held more or fewer blocks
                     // than the flag states.
+                    // A blank base block has no extension-flag segment and no extensions.
                     EDIDVesaBlock EDIDVesaBlock = this.mEDIDBlockList[0] as EDIDVesaBlock;
-                    if (EDIDVesaBlock != null)
+                    if (EDIDVesaBlock != null && EDIDVesaBlock.EDIDExtensionFlag != null)
                     {
                         nResult = EDIDVesaBlock.EDIDExtensionFlag.ExtensionFlag;
                     }
@@ -506,8 +507,9 @@ namespace ZalmeRo
                         EDIDUnsupportedExtensionBlock nonCEAExtensionBlock = new EDIDUnsupportedExtensionBlock();
                         nonCEAExtensionBlock.Tag = "Non-CEA Extension Block";
                         nonCEAExtensionBlock.Description = string.Format("{0} translation is not supported at this time.", EDIDExtensionBlock.ExtensionTagText(extTag));
-                        nonCEAExtensionBlock.CreateBlock(EDIDDrawDataBlock, EDID.OFFSET_0x00,
-                            EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES, nBlockNumber);
+                        // This overload takes the size before the offset.
+                        nonCEAExtensionBlock.CreateBlock(EDIDDrawDataBlock,
+                            EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES, EDID.OFFSET_0x00, nBlockNumber);
                         mEDIDBlockList.Add(nonCEAExtensionBlock);
                     }
                     break;
@@ -1302,7 +1304,7 @@ namespace ZalmeRo
         [Description("No")]
         No                              = 0x00,
         [Description("Yes")]
-        Yes                             = 0x0F
+        Yes                             = 0x10
     }
 
     public enum CEADataBlockExtendedTagCode

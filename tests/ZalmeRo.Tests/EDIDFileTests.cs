@@ -6,17 +6,10 @@ namespace ZalmeRo.Tests
 {
     public class EDIDFileTests
     {
-        static string Dir(string name)
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "zalmero-tests", name);
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
         [Fact]
         public void ReadsBaseAndCEABlocksAsTheGridShowsThem()
         {
-            string path = EdidSample.Write(Dir("read"), "monitor.bin", EdidSample.Join(EdidSample.BaseBlock(true, 1), EdidSample.CeaBlock()));
+            string path = EdidSample.Write(EdidSample.Dir("read"), "monitor.bin", EdidSample.Join(EdidSample.BaseBlock(true, 1), EdidSample.CeaBlock()));
             EDID edid = new EDID(EDIDSource.BinaryFile);
 
             Assert.Equal(256, edid.ReadEDIDFile(path));
@@ -54,6 +47,16 @@ namespace ZalmeRo.Tests
             grid.SelectedGridItemChanged += (sender, e) => edid.SelectedEDIDSegment.UpdateSelectedInfo(edid.SelectedInfo, e);
             grid.SelectedGridItem = Grid.Row(grid, "Audio Descriptor 2");
             Assert.Equal(new[] { 12, 13, 14 }, edid.SelectedInfo.SelectedCellNumbers);
+        }
+
+        [Fact]
+        public void AnalogBlankToBlackBitReadsYes()
+        {
+            EDID edid = new EDID(EDIDSource.BinaryFile);
+            edid.AddEDIDBlocks(EdidSample.BaseBlock(false, 0));
+            EDIDVesaBlock vesa = (EDIDVesaBlock)edid.EDIDBlock(0);
+
+            Assert.Equal("Yes", Grid.Value(vesa.EDIDSegmentList[3], "Blank-to-black Set Up"));
         }
     }
 }

@@ -69,6 +69,15 @@ namespace ZalmeRo.Tests
             return all.ToArray();
         }
 
+        /// <summary>A new, empty folder of the test's own.</summary>
+        public static string Dir(string name)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "zalmero-tests", name);
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
         public static string Write(string dir, string name, byte[] bytes)
         {
             string path = Path.Combine(dir, name);
