@@ -279,7 +279,7 @@ namespace ZalmeRo {
 		public EDIDSegment GetObject( Type objectType ) {
 			foreach( Object obj in EDIDSegmentList ) {
 				if( obj != null && obj.GetType() == objectType ) {
-					return (EDIDBlankSegment)obj;
+					return (EDIDSegment)obj;
 				}
 			}
 			return null;

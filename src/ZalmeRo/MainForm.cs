@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -67,6 +68,7 @@ namespace ZalmeRo
             fileMenu.DropDownItems.Add("&Open...", null, delegate { OpenEDIDFile(FileManager.OpenFileDialog("Open EDID File", strFileFilter)); });
             fileMenu.DropDownItems.Add("&Save", null, delegate { SaveEDIDFile(); });
             fileMenu.DropDownItems.Add("Save &As...", null, delegate { SaveEDIDFileAs(); });
+            fileMenu.DropDownItems.Add("Load from &Registry...", null, delegate { LoadFromRegistry(); });
             fileMenu.DropDownItems.Add(new ToolStripSeparator());
             fileMenu.DropDownItems.Add("E&xit", null, delegate { Close(); });
             menu.Items.Add(fileMenu);
@@ -124,6 +126,45 @@ namespace ZalmeRo
                     FileFormatType format = string.Equals(Path.GetExtension(strPath), ".dat", StringComparison.OrdinalIgnoreCase) ? FileFormatType.LanterexDAT : FileFormatType.Bin;
                     mEDID.SaveEDIDFileAs(strPath, format);
                     this.Text = string.Format("{0} - {1}", strTitle, mEDID.FileName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Lists the monitors that the registry holds, active ones first, and shows the EDID of
+        /// the one chosen.
+        /// </summary>
+        public void LoadFromRegistry()
+        {
+            List<EDIDRegistry> monitors = new EDIDRegistryManager().GetSortedEDIDRegistryList();
+            if (monitors == null)
+            {
+                MessageBox.Show("No monitor was found in the registry.", strTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            using (Form dialog = new Form())
+            {
+                ListBox list = new ListBox();
+                list.Dock = DockStyle.Fill;
+                foreach (EDIDRegistry monitor in monitors)
+                {
+                    list.Items.Add(string.Format("{0} ({1})", monitor.DeviceDescription, monitor.PNPDeviceID));
+                }
+                list.SelectedIndex = 0;
+                list.DoubleClick += delegate { dialog.DialogResult = DialogResult.OK; };
+                Button ok = new Button();
+                ok.Text = "OK";
+                ok.DialogResult = DialogResult.OK;
+                ok.Dock = DockStyle.Bottom;
+                dialog.Text = "Load from Registry";
+                dialog.Size = new Size(500, 300);
+                dialog.StartPosition = FormStartPosition.CenterParent;
+                dialog.Controls.Add(list);
+                dialog.Controls.Add(ok);
+                dialog.AcceptButton = ok;
+                if (dialog.ShowDialog(this) == DialogResult.OK && list.SelectedIndex >= 0)
+                {
+                    ShowEDID(monitors[list.SelectedIndex].EDID);
                 }
             }
         }

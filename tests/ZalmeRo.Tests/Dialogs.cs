@@ -1,5 +1,8 @@
 using System.Windows.Forms;
 
+// Windows Forms and the dialogs that tests answer from timers take one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ZalmeRo.Tests
 {
     /// <summary>
@@ -23,7 +26,7 @@ namespace ZalmeRo.Tests
             Answer(form => Click(form, (Button)Find(form, c => c is Button && c.Text == text)));
         }
 
-        static void Answer(System.Action<Form> answer)
+        public static void Answer(System.Action<Form> answer)
         {
             Timer timer = new Timer();
             timer.Interval = 200;
@@ -42,7 +45,7 @@ namespace ZalmeRo.Tests
             timer.Start();
         }
 
-        static void Click(Form form, Button button)
+        public static void Click(Form form, Button button)
         {
             form.BeginInvoke((MethodInvoker)delegate { button.PerformClick(); });
         }
@@ -56,7 +59,7 @@ namespace ZalmeRo.Tests
             return box;
         }
 
-        static Control Find(Control root, System.Predicate<Control> match)
+        public static Control Find(Control root, System.Predicate<Control> match)
         {
             if (match(root)) return root;
             foreach (Control child in root.Controls)
