@@ -14,7 +14,7 @@ namespace ZalmeRo.Tests
         void RegisterTwoMonitors()
         {
             Registry.LocalMachine.DeleteSubKeyTree(EDIDRegistryManager.DISPLAY_REG_SUBKEY, false);
-            string dir = EdidSample.Dir("registry");
+            string dir = EdidSample.Dir("monitors");
             Assert.Equal(0, RegisterMonitor.Main(new[] { EdidSample.Write(dir, "analog.bin", mAnalog), "AAA0001", "1&1", "Analog Monitor", "inactive" }));
             Assert.Equal(0, RegisterMonitor.Main(new[] { EdidSample.Write(dir, "digital.bin", mDigital), "ZZZ0002", "2&2", "Digital Monitor", "active" }));
         }

@@ -53,6 +53,7 @@ namespace Lanterex.WCPUtility
             }
             catch (FileNotFoundException)
             {
+                error = FileError.FileNotFound;
                 mFileStream = null;
             }
             catch (DirectoryNotFoundException)
