@@ -12,7 +12,7 @@ namespace ZalmeRo.Tests
     public class LanterexTests
     {
         /// <summary>An executable shell script that writes its arguments to a file.</summary>
-        static string Script(string dir, string name, string output)
+        internal static string Script(string dir, string name, string output)
         {
             string path = Path.Combine(dir, name);
             File.WriteAllText(path, "#!/bin/sh\necho \"$@\" > '" + output + "'\n");
@@ -20,7 +20,7 @@ namespace ZalmeRo.Tests
             return path;
         }
 
-        static bool WaitFor(string path)
+        internal static bool WaitFor(string path)
         {
             for (int i = 0; i < 100 && !File.Exists(path); i++) Thread.Sleep(100);
             return File.Exists(path);
