@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Lanterex.WCPUtility;
 
@@ -125,7 +126,7 @@ namespace ZalmeRo
                 {
                     FileFormatType format = string.Equals(Path.GetExtension(strPath), ".dat", StringComparison.OrdinalIgnoreCase) ? FileFormatType.LanterexDAT : FileFormatType.Bin;
                     mEDID.SaveEDIDFileAs(strPath, format);
-                    this.Text = string.Format("{0} - {1}", strTitle, mEDID.FileName);
+                    ShowTitle();
                 }
             }
         }
@@ -179,7 +180,7 @@ namespace ZalmeRo
         public void ShowEDID(EDID edid)
         {
             mEDID = edid;
-            this.Text = string.Format("{0} - {1}", strTitle, edid.FileName);
+            ShowTitle();
             mPropertyGrid.SelectedObject = null;
             mByteGrid.Rows.Clear();
             foreach (EDIDBlock block in edid.EDIDBlocks)
@@ -196,6 +197,11 @@ namespace ZalmeRo
                 }
             }
             HighlightCells();
+        }
+
+        void ShowTitle()
+        {
+            this.Text = string.Format("{0} - {1}", strTitle, mEDID.FileName);
         }
 
         /// <summary>
@@ -251,12 +257,7 @@ namespace ZalmeRo
                 mSelectingRow = false;
 
                 SelectedInfo selectedInfo = mEDID.SelectedInfo;
-                int[] nSegmentCells = new int[selectedInfo.EndCellNumber - selectedInfo.StartCellNumber + 1];
-                for (int i = 0; i < nSegmentCells.Length; i++)
-                {
-                    nSegmentCells[i] = selectedInfo.StartCellNumber + i;
-                }
-                HighlightCells(nSegmentCells);
+                HighlightCells(Enumerable.Range(selectedInfo.StartCellNumber, selectedInfo.EndCellNumber - selectedInfo.StartCellNumber + 1).ToArray());
             }
         }
 
@@ -273,7 +274,7 @@ namespace ZalmeRo
         /// Searches the whole grid, from its root, for the row with the given label; under the row
         /// with the parent label when there is one.
         /// </summary>
-        static GridItem FindGridItem(GridItem item, string strParentLabel, string strLabel)
+        internal static GridItem FindGridItem(GridItem item, string strParentLabel, string strLabel)
         {
             if (item == null || string.IsNullOrEmpty(strLabel))
             {

@@ -45,7 +45,7 @@ namespace ZalmeRo.Tests
             PropertyGrid grid = new PropertyGrid();
             grid.SelectedObject = edid.SelectedEDIDSegment;
             grid.SelectedGridItemChanged += (sender, e) => edid.SelectedEDIDSegment.UpdateSelectedInfo(edid.SelectedInfo, e);
-            grid.SelectedGridItem = Grid.Row(grid, "Audio Descriptor 2");
+            grid.SelectedGridItem = MainForm.FindGridItem(grid.SelectedGridItem, null, "Audio Descriptor 2");
             Assert.Equal(new[] { 12, 13, 14 }, edid.SelectedInfo.SelectedCellNumbers);
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Windows.Forms;
 
 namespace ZalmeRo.Tests
 {
@@ -21,25 +20,6 @@ namespace ZalmeRo.Tests
             for (int i = 0; i < path.Length; i++)
                 obj = Property(obj, path[i]).GetValue(obj);
             return Convert.ToString(obj);
-        }
-
-        /// <summary>The row of a PropertyGrid whose label is the given one, at any depth.</summary>
-        public static GridItem Row(PropertyGrid grid, string label)
-        {
-            GridItem root = grid.SelectedGridItem;
-            while (root.Parent != null) root = root.Parent;
-            return Find(root, label);
-        }
-
-        static GridItem Find(GridItem item, string label)
-        {
-            if (item.Label == label) return item;
-            foreach (GridItem child in item.GridItems)
-            {
-                GridItem found = Find(child, label);
-                if (found != null) return found;
-            }
-            return null;
         }
     }
 }

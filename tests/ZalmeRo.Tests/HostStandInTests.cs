@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Management;
 using System.Threading;
@@ -13,6 +14,19 @@ namespace ZalmeRo.Tests
     {
         /// <summary>Where the PDF printer puts its files (the Out line that .ci/run writes into cups-pdf.conf).</summary>
         static readonly string PdfFolder = Path.Combine("/var/spool/cups-pdf", Environment.UserName);
+
+        static string Run(string program, string arguments)
+        {
+            ProcessStartInfo start = new ProcessStartInfo(program, arguments);
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            using (Process process = Process.Start(start))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output;
+            }
+        }
 
         [Fact]
         public void QueryWMIAnswersFromThisMachine()
@@ -72,18 +86,18 @@ namespace ZalmeRo.Tests
             Dialogs.Answer(dialog => Dialogs.Click(dialog, (Button)dialog.AcceptButton));
             printer.PrintDocument();
 
-            // Jobs print in order: one new PDF after the second job means the cancelled one printed nothing.
+            // Jobs print in order: one new PDF once the queue is empty means the cancelled one printed
+            // nothing.
             string[] pdfs = new string[0];
-            for (int i = 0; i < 300 && pdfs.Length <= before; i++)
+            for (int i = 0; i < 300 && (pdfs.Length <= before || Run("lpstat", "-o") != ""); i++)
             {
                 Thread.Sleep(100);
                 pdfs = Directory.Exists(PdfFolder) ? Directory.GetFiles(PdfFolder, "*.pdf") : pdfs;
             }
             Assert.Equal(before + 1, pdfs.Length);
-            Array.Sort(pdfs, (a, b) => File.GetLastWriteTimeUtc(a).CompareTo(File.GetLastWriteTimeUtc(b)));
-            string text = Path.Combine(EdidSample.Dir("print"), "report.txt");
-            System.Diagnostics.Process.Start("pdftotext", pdfs[pdfs.Length - 1] + " " + text).WaitForExit();
-            Assert.Contains("EDID report of TESTMON", File.ReadAllText(text));
+            Array.Sort(pdfs, (x, y) => File.GetLastWriteTimeUtc(x).CompareTo(File.GetLastWriteTimeUtc(y)));
+            string text = Run("pdftotext", pdfs[pdfs.Length - 1] + " -");
+            Assert.Contains("EDID report of TESTMON", text);
         }
     }
 }

@@ -76,7 +76,7 @@ namespace ZalmeRo.Tests
 
                 // Choosing a row highlights its bytes.
                 ClickByte(form, 0, 0x15);
-                form.mPropertyGrid.SelectedGridItem = Grid.Row(form.mPropertyGrid, "Gamma");
+                form.mPropertyGrid.SelectedGridItem = MainForm.FindGridItem(form.mPropertyGrid.SelectedGridItem, null, "Gamma");
                 Assert.Equal(form.mHighlightColor.SelectedCellColor, Color(form, 0, 0x17));
                 Assert.Equal(form.mHighlightColor.SelectedBlockColor, Color(form, 0, 0x15));
             }
