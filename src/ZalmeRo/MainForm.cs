@@ -209,7 +209,7 @@ namespace ZalmeRo
         /// </summary>
         void HighlightCells(params int[] nSelectedCells)
         {
-            SelectedInfo selectedInfo = mEDID != null ? mEDID.SelectedInfo : null;
+            int nSelectedBlock = mEDID.SelectedEDIDSegment != null ? mEDID.SelectedInfo.BlockNumber : -1;
             foreach (DataGridViewRow row in mByteGrid.Rows)
             {
                 int nBlockNumber = row.Index / ROWS_PER_BLOCK_8;
@@ -217,7 +217,7 @@ namespace ZalmeRo
                 {
                     int nOffset = (row.Index % ROWS_PER_BLOCK_8) * BYTES_PER_ROW_16 + cell.ColumnIndex;
                     Color color = mHighlightColor.UnselectedCellColor;
-                    if (selectedInfo != null && mEDID.SelectedEDIDSegment != null && selectedInfo.BlockNumber == nBlockNumber)
+                    if (nBlockNumber == nSelectedBlock)
                     {
                         color = Array.IndexOf(nSelectedCells, nOffset) >= 0 ? mHighlightColor.SelectedCellColor : mHighlightColor.SelectedBlockColor;
                     }

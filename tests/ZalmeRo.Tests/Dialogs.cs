@@ -10,6 +10,16 @@ namespace ZalmeRo.Tests
     /// </summary>
     static class Dialogs
     {
+        /// <summary>
+        /// Mono's file dialogs reopen the last folder kept in $HOME/.mono/mwf_config; one left by an
+        /// earlier run may be gone, and the dialog then stops on an error box that nobody answers.
+        /// </summary>
+        static Dialogs()
+        {
+            string config = System.IO.Path.Combine(System.Environment.GetEnvironmentVariable("HOME"), ".mono", "mwf_config");
+            if (System.IO.File.Exists(config)) System.IO.File.Delete(config);
+        }
+
         /// <summary>Puts the name into "File name:" and accepts; a null name cancels.</summary>
         public static void AnswerFile(string fileName)
         {
