@@ -25,13 +25,7 @@ namespace System.Management
     {
         public ManagementScope(string path, ConnectionOptions options)
         {
-            Path = path;
-            Options = options;
         }
-
-        public string Path { get; private set; }
-
-        public ConnectionOptions Options { get; private set; }
     }
 
     public class ObjectQuery
@@ -91,12 +85,10 @@ namespace System.Management
     {
         static readonly string[] EmptyClasses = { "Win32_VideoController", "Win32_DisplayConfiguration", "Win32_USBController", "Win32_DesktopMonitor", "Win32_SystemDriver" };
 
-        readonly ManagementScope mScope;
         readonly ObjectQuery mQuery;
 
         public ManagementObjectSearcher(ManagementScope scope, ObjectQuery query)
         {
-            mScope = scope;
             mQuery = query;
         }
 
