@@ -67,8 +67,11 @@ namespace ZalmeRo
                 }
 
                 // Detailed timings are parsed from the header's DTD offset up to the count that
-                // fits before byte 126.
-                this.BuildEDIDDescriptorList(this.DrawData, this.FirstDescriptorBlockStartOffset, EDIDDetailedTimingDescriptor.SIZE_18_BYTES, this.MaxNumberOfDTDBlocks);
+                // fits before byte 126. An offset of 0 means the block holds no timings.
+                if (this.FirstDescriptorBlockStartOffset > 0)
+                {
+                    this.BuildEDIDDescriptorList(this.DrawData, this.FirstDescriptorBlockStartOffset, EDIDDetailedTimingDescriptor.SIZE_18_BYTES, this.MaxNumberOfDTDBlocks);
+                }
 
                 // With no timings, padding is taken to start where the data-block walk stopped.
                 int nPostDTDPaddingBeginOffset = nBeginOffset;

@@ -151,9 +151,18 @@ namespace ZalmeRo
             int nIdx = selectedInfo.SelectedCellNumber - BeginOffset - 1;
             if (nIdx >= 0 && nIdx < PayloadLength)
             {
-                // The list is indexed by payload position. This assumes every 3-byte slot produced
-                // a list entry, which does not hold when a format code was skipped.
-                int nCADIdx = nIdx / 3;
+                // A slot whose format code was skipped has no list entry, so the slot's descriptor
+                // is found by its number. Trailing bytes that fill no slot have no descriptor.
+                int nCADIdx = 0;
+                while (nCADIdx < mCEAShortAudioDescriptorList.Count &&
+                       ((CEAShortAudioDescriptor)mCEAShortAudioDescriptorList[nCADIdx]).DescriptorNumber != nIdx / 3 + 1)
+                {
+                    nCADIdx++;
+                }
+                if (nCADIdx == mCEAShortAudioDescriptorList.Count)
+                {
+                    return;
+                }
                 CEAShortAudioDescriptor caribd = (CEAShortAudioDescriptor)mCEAShortAudioDescriptorList[nCADIdx];
                 this.SelectedInfo.SelectedParentLabel = string.Format("Audio Descriptor {0}", nCADIdx + 1);
 
@@ -247,23 +256,22 @@ namespace ZalmeRo
                 string strDisplayName = GetDisplayName(e);
                 if (!string.IsNullOrEmpty(strDisplayName))
                 {
-                    // Only the final character of the display name is read as a number. Names
-                    // ending in a number of two or more digits therefore resolve to their last
-                    // digit alone.
-                    char charSelectedCellNumber = strDisplayName[strDisplayName.Length - 1];
-                    if (Int32.TryParse("" + charSelectedCellNumber, out nSelectedCellNumber))
+                    // The number after the last space is the row's 1-based place in the list. A
+                    // skipped format code leaves its slot out of the list, so the cells are those
+                    // of the listed descriptor.
+                    if (Int32.TryParse(strDisplayName.Substring(strDisplayName.LastIndexOf(' ') + 1), out nSelectedCellNumber)
+                         && nSelectedCellNumber >= 1 && nSelectedCellNumber <= mCEAShortAudioDescriptorList.Count)
                     {
-                        // Descriptor N fills the 3 bytes at BeginOffset + 1 + 3(N - 1).
-                        UpdateSelectedCells(BeginOffset + 1 + (nSelectedCellNumber - 1) * CEAShortAudioDescriptor.BLOCK_SIZE_3_BYTES, CEAShortAudioDescriptor.BLOCK_SIZE_3_BYTES);
+                        UpdateSelectedCells(((CEAShortAudioDescriptor)mCEAShortAudioDescriptorList[nSelectedCellNumber - 1]).BeginOffset, CEAShortAudioDescriptor.BLOCK_SIZE_3_BYTES);
                         return;
                     }
                 }
                 string strParentDisplayName = GetParentDisplayName(e);
                 if (!string.IsNullOrEmpty(strParentDisplayName))
                 {
-                    // The parent row's trailing digit is a 1-based descriptor number, and it is
+                    // The parent row's trailing number is a 1-based descriptor number, and it is
                     // range-checked against the list before indexing.
-                    if (Int32.TryParse("" + strParentDisplayName[strParentDisplayName.Length - 1], out nSelectedCellNumber)
+                    if (Int32.TryParse(strParentDisplayName.Substring(strParentDisplayName.LastIndexOf(' ') + 1), out nSelectedCellNumber)
                          && nSelectedCellNumber >= 1 && nSelectedCellNumber <= mCEAShortAudioDescriptorList.Count)
                     {
                         CEAShortAudioDescriptor caribdFound = (CEAShortAudioDescriptor)mCEAShortAudioDescriptorList[nSelectedCellNumber - 1];

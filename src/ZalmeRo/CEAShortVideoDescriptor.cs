@@ -228,7 +228,7 @@ namespace ZalmeRo
                     strDescription = "1280x720p 100Hz (16:9, 1:1)";
                     break;
                 case 42:
-                    strDescription = "720x576p 100Hz (4:3, 6:15)";
+                    strDescription = "720x576p 100Hz (4:3, 16:15)";
                     break;
                 case 43:
                     strDescription = "720x576p 100Hz (16:9, 64:45)";
@@ -252,7 +252,7 @@ namespace ZalmeRo
                     strDescription = "720x480p 119.88/120Hz (16:9, 32:27)";
                     break;
                 case 50:
-                    strDescription = "720(1440)x480i 119.88/120Hz (16:9, 8:9)";
+                    strDescription = "720(1440)x480i 119.88/120Hz (4:3, 8:9)";
                     break;
                 case 51:
                     strDescription = "720(1440)x480i 119.88/120Hz (16:9, 32:27)";
@@ -291,7 +291,7 @@ namespace ZalmeRo
                     strDescription = "1280x720p 29.97Hz/30Hz - HDTV(16:9, 1:1)";
                     break;
                 case 63:
-                    strDescription = "1280x720p 29.97Hz/30Hz - HDTV (16:9, 1:1)";
+                    strDescription = "1920x1080p 119.88/120Hz (16:9, 1:1)";
                     break;
                 case 64:
                     strDescription = "1920x1080p 100Hz (16:9 Aspect Ratio)";

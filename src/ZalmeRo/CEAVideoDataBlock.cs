@@ -96,10 +96,9 @@ namespace ZalmeRo
                 string strDisplayName = GetDisplayName(e);
                 if (!String.IsNullOrEmpty(strDisplayName))
                 {
-                    // Only the last character of the name is parsed, so just its final digit, from
-                    // 0 to 9, is used as the index.
-                    char ch = strDisplayName[strDisplayName.Length - 1];
-                    if (int.TryParse(ch.ToString(), out nIndex))
+                    // The number after the last space, e.g. 12 in "Video Descriptor 12", is the
+                    // descriptor's number.
+                    if (int.TryParse(strDisplayName.Substring(strDisplayName.LastIndexOf(' ') + 1), out nIndex))
                     {
                         // With descriptor n at BeginOffset + 1 + (n - 1), this gives BeginOffset +
                         // n. For example, descriptor 3 with BeginOffset 4 gives 7.
@@ -113,8 +112,7 @@ namespace ZalmeRo
                 string strParentName = GetParentDisplayName(e);
                 if (!String.IsNullOrEmpty(strParentName))
                 {
-                    char ch = strParentName[strParentName.Length - 1];
-                    if (int.TryParse(ch.ToString(), out nIndex))
+                    if (int.TryParse(strParentName.Substring(strParentName.LastIndexOf(' ') + 1), out nIndex))
                     {
                         // The labels are 1-based, and the list is indexed from 0.
                         CEAShortVideoDescriptor item = (CEAShortVideoDescriptor)mCEAShortVideoDescriptorList[nIndex - 1];

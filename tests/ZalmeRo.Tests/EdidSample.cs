@@ -37,13 +37,14 @@ namespace ZalmeRo.Tests
         }
 
         /// <summary>
-        /// CEA-861 block: video (VIC 16, 4, 3), audio (LPCM 2 ch, AC-3 6 ch), speaker allocation
-        /// (FL/FR, LFE, FC, RL/RR), HDMI vendor-specific (1.0.0.0), then one 720p detailed timing.
+        /// CEA-861 block of the given data blocks, by default video (VIC 16, 4, 3), audio (LPCM
+        /// 2 ch, AC-3 6 ch), speaker allocation (FL/FR, LFE, FC, RL/RR) and HDMI vendor-specific
+        /// (1.0.0.0), then one 720p detailed timing.
         /// </summary>
-        public static byte[] CeaBlock()
+        public static byte[] CeaBlock(params byte[] data)
         {
             byte[] b = new byte[128];
-            byte[] data = {
+            if (data.Length == 0) data = new byte[] {
                 0x43, 0x90, 0x04, 0x03,
                 0x26, 0x09, 0x07, 0x07, 0x15, 0x07, 0x50,
                 0x83, 0x0F, 0x00, 0x00,

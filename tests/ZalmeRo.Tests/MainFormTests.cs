@@ -83,6 +83,40 @@ namespace ZalmeRo.Tests
         }
 
         [Fact]
+        public void SelectsInLongAndGappedCEADataBlocks()
+        {
+            // Twelve video descriptors at 5-16; audio slots at 18 (reserved code 0) and 21 (LPCM),
+            // then a trailing byte at 24.
+            byte[] cea = EdidSample.CeaBlock(0x4C, 0x90, 4, 3, 63, 50, 42, 5, 19, 20, 31, 34, 4, 0x27, 0, 0, 0, 0x09, 0x07, 0x07, 0x15);
+            string path = EdidSample.Write(EdidSample.Dir("gaps"), "monitor.bin", EdidSample.Join(EdidSample.BaseBlock(true, 1), cea));
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                form.OpenEDIDFile(path);
+                CEAVideoDataBlock video = ((CEA861EBlock)form.mEDID.EDIDBlock(1)).CEAVideoDataBlock;
+                Assert.Equal("1920x1080p 119.88/120Hz (16:9, 1:1)", Grid.Value(video, "Video Descriptors (SVDs)", "Video Descriptor 4", "Video Descriptor Format"));
+                Assert.Equal("720(1440)x480i 119.88/120Hz (4:3, 8:9)", Grid.Value(video, "Video Descriptors (SVDs)", "Video Descriptor 5", "Video Descriptor Format"));
+
+                ClickByte(form, 1, 16);
+                form.mPropertyGrid.SelectedGridItem = MainForm.FindGridItem(form.mPropertyGrid.SelectedGridItem, null, "Video Descriptor 12");
+                Assert.Equal(form.mHighlightColor.SelectedCellColor, Color(form, 1, 16));
+                Assert.Equal(form.mHighlightColor.SelectedBlockColor, Color(form, 1, 6));
+                form.mPropertyGrid.SelectedGridItem = MainForm.FindGridItem(form.mPropertyGrid.SelectedGridItem, "Video Descriptor 10", "Native");
+                Assert.Equal(form.mHighlightColor.SelectedCellColor, Color(form, 1, 14));
+
+                // The LPCM slot is the audio block's only listed descriptor.
+                ClickByte(form, 1, 21);
+                Assert.Equal("Audio Format Code", form.mPropertyGrid.SelectedGridItem.Label);
+                Assert.Equal("Audio Descriptor 1", form.mPropertyGrid.SelectedGridItem.Parent.Label);
+                ClickByte(form, 1, 24);
+                Assert.IsType<CEAAudioDataBlock>(form.mPropertyGrid.SelectedObject);
+                form.mPropertyGrid.SelectedGridItem = MainForm.FindGridItem(form.mPropertyGrid.SelectedGridItem, null, "Audio Descriptor 1");
+                Assert.Equal(form.mHighlightColor.SelectedCellColor, Color(form, 1, 21));
+                Assert.Equal(form.mHighlightColor.SelectedBlockColor, Color(form, 1, 18));
+            }
+        }
+
+        [Fact]
         public void SavesAndSavesAsBothFormats()
         {
             string dir = EdidSample.Dir("save");
