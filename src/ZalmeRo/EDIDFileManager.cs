@@ -115,9 +115,10 @@ namespace ZalmeRo
             {
                 EDIDBlock eDIDBlock = (EDIDBlock)mEDID.EDIDBlock(i);
 
-                fileManager.Write(eDIDBlock.DrawData, 0, eDIDBlock.Size);
-
-                lBytesWritten += eDIDBlock.Size;
+                if (fileManager.Write(eDIDBlock.DrawData, 0, eDIDBlock.Size))
+                {
+                    lBytesWritten += eDIDBlock.Size;
+                }
             }
 
 
@@ -144,9 +145,10 @@ namespace ZalmeRo
             // The DAT form writes every loaded block, regardless of the extension count.
             foreach (EDIDBlock eDIDBlock in mEDID.EDIDBlocks)
             {
-                fileManager.Write(eDIDBlock.DrawData, 0, eDIDBlock.Size);
-
-                lBytesWritten += eDIDBlock.Size;
+                if (fileManager.Write(eDIDBlock.DrawData, 0, eDIDBlock.Size))
+                {
+                    lBytesWritten += eDIDBlock.Size;
+                }
             }
 
             fileManager.Close();

@@ -36,7 +36,7 @@ namespace ZalmeRo.Tests
 
             FileManager file = new FileManager();
             Assert.Equal(FileError.NoError, file.Open(path, FileMode.Create, FileAccess.ReadWrite, FileShare.None));
-            file.Write(new byte[] { 1, 2, 3, 4, 5 }, 0, 5);
+            Assert.True(file.Write(new byte[] { 1, 2, 3, 4, 5 }, 0, 5));
             Assert.Equal(5, file.Length);
             Assert.Equal(2, file.Seek(2, SeekOrigin.Begin));
             byte[] read = new byte[8];
@@ -50,6 +50,10 @@ namespace ZalmeRo.Tests
             Assert.Equal(FileError.FileNotFound, file.Open(Path.Combine(dir, "missing.bin"), FileMode.Open, FileAccess.Read, FileShare.None));
             Assert.Equal(0, file.Length);
             Assert.Equal(0, file.Read(read, 0, 8));
+            Assert.False(file.Write(read, 0, 8));
+            Assert.Equal(FileError.NoError, file.Open("/dev/full", FileMode.Open, FileAccess.Write, FileShare.None));
+            Assert.False(file.Write(read, 0, 8));
+            file.Close();
             Assert.Equal(FileError.EmptyPathName, file.Open(null, FileMode.Open, FileAccess.Read, FileShare.None));
             Assert.Equal(FileError.InvalidPath, file.Open("", FileMode.Open, FileAccess.Read, FileShare.None));
             Assert.Equal(FileError.DirectoryNotFound, file.Open(Path.Combine(dir, "no", "edid.bin"), FileMode.Open, FileAccess.Read, FileShare.None));
@@ -133,7 +137,7 @@ namespace ZalmeRo.Tests
             FileAssociationManager.RegisterFileAssociation("ZalmeRo.EDID", "zedid");
             Assert.Equal("ZalmeRo.EDID", Registry.ClassesRoot.OpenSubKey(".zedid").GetValue(""));
             Assert.Equal(Application.ExecutablePath + ",0", Registry.LocalMachine.OpenSubKey(@"Software\Classes\ZalmeRo.EDID\DefaultIcon").GetValue(""));
-            Assert.Equal(Application.ExecutablePath + " \"%1\"", Registry.LocalMachine.OpenSubKey(@"Software\Classes\ZalmeRo.EDID\Shell\Open\Command").GetValue(""));
+            Assert.Equal("\"" + Application.ExecutablePath + "\" \"%1\"", Registry.LocalMachine.OpenSubKey(@"Software\Classes\ZalmeRo.EDID\Shell\Open\Command").GetValue(""));
 
             FileAssociationManager.RegisterFileAssociation("Other.Class", ".zedid");
             Assert.Equal("ZalmeRo.EDID", Registry.ClassesRoot.OpenSubKey(".zedid").GetValue(""));

@@ -140,6 +140,9 @@ namespace ZalmeRo.Tests
                 File.Delete(Path.Combine(dir, "copy.bin"));
                 form.SaveEDIDFile();
                 Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(dir, "copy.bin")));
+
+                // A full disk writes nothing and counts nothing.
+                Assert.Equal(0, form.mEDID.SaveEDIDFileAs("/dev/full", FileFormatType.Bin));
             }
         }
     }

@@ -141,17 +141,20 @@ namespace Lanterex.WCPUtility
         }
 
         /// <summary>
-        /// Errors are dropped without any report, so the caller cannot tell whether the write
-        /// happened.
+        /// Returns true once the bytes are written, and false when no stream is open or on any
+        /// error. Each write is flushed, so that a full disk is reported here.
         /// </summary>
-        public void Write(byte[] array, int offset, int count)
+        public bool Write(byte[] array, int offset, int count)
         {
+            bool bWritten = false;
             try
             {
                 if (mFileStream != null && mFileStream.CanWrite)
                 {
                     long currentPosition = mFileStream.Position;
                     mFileStream.Write(array, offset, count);
+                    mFileStream.Flush();
+                    bWritten = true;
                 }
             }
             catch (ArgumentNullException)
@@ -175,6 +178,7 @@ namespace Lanterex.WCPUtility
             catch (Exception)
             {
             }
+            return bWritten;
         }
 
 
@@ -255,6 +259,10 @@ namespace Lanterex.WCPUtility
             }
             catch (ArgumentNullException)
             {
+            }
+            catch (IOException)
+            {
+                // The data that could not be flushed was already reported by Write.
             }
             finally
             {

@@ -166,13 +166,15 @@ namespace Lanterex.WCPUtility
                     Microsoft.Win32.RegistryKey iconsKeyForApplication = appRegKey.CreateSubKey("DefaultIcon");
                     string value = Application.ExecutablePath + ",0";
                     iconsKeyForApplication.SetValue("", value);
+                    iconsKeyForApplication.Close();
 
                     //Create the shell key subkey, the shell\open\command subkey and set it's properties
                     Microsoft.Win32.RegistryKey openCommandKeyForApplication = appRegKey.CreateSubKey(@"Shell\Open\Command");
-                    // %1 is quoted so that paths containing spaces reach the program as a single
-                    // argument.
-                    string temp = Application.ExecutablePath + " \"%1\"";
+                    // The program's path and %1 are quoted so that paths containing spaces are
+                    // each taken whole.
+                    string temp = "\"" + Application.ExecutablePath + "\" \"%1\"";
                     openCommandKeyForApplication.SetValue("", temp);
+                    openCommandKeyForApplication.Close();
                 }
                 catch
                 { }
@@ -183,6 +185,10 @@ namespace Lanterex.WCPUtility
                         appRegKey.Close();
                     }
                 }
+            }
+            else
+            {
+                extensionRegKey.Close();
             }
         }
     }

@@ -58,6 +58,8 @@ namespace Lanterex.WCPUtility
                 printDocument.PrinterSettings = printDialog.PrinterSettings;
                 if (printDocument != null)
                 {
+                    // The handler is taken off first, so that each call draws the page once.
+                    printDocument.PrintPage -= new PrintPageEventHandler(PrintDocumentPage);
                     printDocument.PrintPage += new PrintPageEventHandler(PrintDocumentPage);
                     printDocument.PrinterSettings = printDialog.PrinterSettings;
                     printDocument.Print();
@@ -77,6 +79,7 @@ namespace Lanterex.WCPUtility
                 // set, so the job always ends after this page.
                 e.Graphics.DrawString(this.Text, font, Brushes.Black, e.MarginBounds);
             }
+            font.Dispose();
         }
 
         #endregion // Methods

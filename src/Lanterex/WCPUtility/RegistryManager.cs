@@ -27,12 +27,12 @@ namespace Lanterex.WCPUtility
         public static bool RegistryKeyNameExist(RegistryKey classRegistryKey, string strSubKeyToOpenRegistry)
         {
             bool bResult = false;
-            RegistryKey registryKey = classRegistryKey;
+            RegistryKey registryKey = null;
             try
             {
-                if (registryKey != null && !string.IsNullOrEmpty(strSubKeyToOpenRegistry))
+                if (classRegistryKey != null && !string.IsNullOrEmpty(strSubKeyToOpenRegistry))
                 {
-                    registryKey = registryKey.OpenSubKey(strSubKeyToOpenRegistry);
+                    registryKey = classRegistryKey.OpenSubKey(strSubKeyToOpenRegistry);
                     if (registryKey == null)
                     {
                         bResult = false;
@@ -67,10 +67,10 @@ namespace Lanterex.WCPUtility
         public static string[] GetRegistryKeyNames(RegistryKey registryKey, string strSubKeyToOpenRegistry)
         {
             string[] strSubKeyNames = null;
-            RegistryKey regSubKey = registryKey;
+            RegistryKey regSubKey = null;
             try
             {
-                if (regSubKey != null && !string.IsNullOrEmpty(strSubKeyToOpenRegistry))
+                if (registryKey != null && !string.IsNullOrEmpty(strSubKeyToOpenRegistry))
                 {
                     regSubKey = registryKey.OpenSubKey(strSubKeyToOpenRegistry);
                     if (regSubKey != null)
@@ -102,14 +102,14 @@ namespace Lanterex.WCPUtility
         public static object GetRegistryValue(RegistryKey registryKey, string strSubKeyToOpenRegistry, string strKeyToGetValue)
         {
             object getRegistyValue = null;
-            RegistryKey regSubKey = registryKey;
+            RegistryKey regSubKey = null;
             try
             {
-                if (regSubKey != null && !string.IsNullOrEmpty(strSubKeyToOpenRegistry)
+                if (registryKey != null && !string.IsNullOrEmpty(strSubKeyToOpenRegistry)
                     && !string.IsNullOrEmpty(strKeyToGetValue))
                 {
-                    // From here on regSubKey refers to the opened subkey, so the finally block
-                    // closes that subkey.
+                    // Only the opened subkey is closed by the finally block, never the caller's
+                    // key.
                     regSubKey = registryKey.OpenSubKey(strSubKeyToOpenRegistry);
                     if (regSubKey == null)
                     {
