@@ -1505,9 +1505,8 @@ namespace ZalmeRo
         {
             int nStartOffset = GetNextStartOffset(FlagsOffset);
             byte EDIDValue = GetEDIDByte(nStartOffset);
-            // Only ORs the bit into the flags byte, so a set bit is never cleared by encoding a
-            // zero mode.
-            byte byte0 = (byte)(EDIDValue | (byte)interlacedMode);
+            // Bit 7 is cleared first, so encoding a zero mode clears a set bit.
+            byte byte0 = (byte)((EDIDValue & 0x7F) | (byte)interlacedMode);
             SetEDIDByte(nStartOffset, byte0);
         }
 
@@ -1515,9 +1514,8 @@ namespace ZalmeRo
         {
             int nStartOffset = GetNextStartOffset(FlagsOffset);
             byte EDIDValue = GetEDIDByte(nStartOffset);
-            // ORs into the flags byte without clearing bits 6, 5 and 0 first, so earlier stereo
-            // bits remain.
-            byte byte0 = (byte)(EDIDValue | (byte)stereoMode);
+            // Bits 6, 5 and 0 are cleared before the new mode is ORed in.
+            byte byte0 = (byte)((EDIDValue & 0x9E) | (byte)stereoMode);
             SetEDIDByte(nStartOffset, byte0);
         }
 
@@ -1525,8 +1523,8 @@ namespace ZalmeRo
         {
             int nStartOffset = GetNextStartOffset(FlagsOffset);
             byte EDIDValue = GetEDIDByte(nStartOffset);
-            // ORs bits 4-3 without clearing them first.
-            byte byte0 = (byte)(EDIDValue | (byte)sync);
+            // Bits 4-3 are cleared before the new configuration is ORed in.
+            byte byte0 = (byte)((EDIDValue & 0xE7) | (byte)sync);
             SetEDIDByte(nStartOffset, byte0);
         }
 
@@ -1547,7 +1545,8 @@ namespace ZalmeRo
             if ((EDIDValue & 0x18) == 0x18)
             {
                 result = verticalPolarity;
-                byte0 = (byte)(EDIDValue | (byte)verticalPolarity);
+                // Bit 2 is cleared first, so Negative clears a positive polarity.
+                byte0 = (byte)((EDIDValue & 0xFB) | (byte)verticalPolarity);
             }
             else
             {

@@ -228,9 +228,7 @@ namespace ZalmeRo
             {
                 case BlankToBlackSetUp.No:
                     {
-                        // The "No" text reads "None Separate Syncs" even though this is the
-                        // blank-to-black flag.
-                        strBlankToBlackSetUp = "None Separate Syncs";
+                        strBlankToBlackSetUp = "Non-Blank-to-Black";
                         break;
                     }
                 case BlankToBlackSetUp.Yes:

@@ -520,8 +520,9 @@ namespace ZalmeRo
             int nLSB;
 
             // The stored byte is (display-gamma * 100) - 100,
-            // e.g. a gamma of 2.2 is stored as 120 = 78h
-            nLSB = (int)(nGammaValue * 100) - 100;
+            // e.g. a gamma of 2.2 is stored as 120 = 78h. Rounding keeps 2.3, whose product is
+            // just below 230, from being stored one too low.
+            nLSB = (int)Math.Round(nGammaValue * 100) - 100;
             // Only the low byte is written. Gammas below 1.0 or above 3.55 fall outside 0 to 255
             // and wrap.
             SetEDIDByte(GammaOffset, EDIDCalculator.GetLSBByte0(nLSB));

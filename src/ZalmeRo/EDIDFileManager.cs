@@ -50,21 +50,27 @@ namespace ZalmeRo
 
             fileManager.Open(strPath, FileMode.Open, FileAccess.Read, FileShare.None);
 
-            fileManager.Seek(0, System.IO.SeekOrigin.Begin);
-            // The file is read in 128-byte EDID blocks. A short last read still passes a full
-            // 128-byte buffer, zero-padded, to AddEDIDBlocks, while only the bytes actually read
-            // are counted.
-            while (fileManager.Position < fileManager.Length)
+            try
             {
-                byte[] EDIDData = new byte[128];
-                int BytesRead = fileManager.Read(EDIDData, 0, 128);
+                fileManager.Seek(0, System.IO.SeekOrigin.Begin);
+                // The file is read in 128-byte EDID blocks. A short last read still passes a full
+                // 128-byte buffer, zero-padded, to AddEDIDBlocks, while only the bytes actually read
+                // are counted.
+                while (fileManager.Position < fileManager.Length)
+                {
+                    byte[] EDIDData = new byte[128];
+                    int BytesRead = fileManager.Read(EDIDData, 0, 128);
 
-                lBytesRead += BytesRead;
+                    lBytesRead += BytesRead;
 
-                mEDID.AddEDIDBlocks(EDIDData);
+                    mEDID.AddEDIDBlocks(EDIDData);
+                }
             }
-
-            fileManager.Close();
+            finally
+            {
+                // The file is closed even when reading or writing throws.
+                fileManager.Close();
+            }
 
             return lBytesRead;
         }
@@ -106,23 +112,28 @@ namespace ZalmeRo
 
             fileManager.Open(strFilePath, FileMode.Create, FileAccess.Write, FileShare.None);
 
-            fileManager.Seek(0, System.IO.SeekOrigin.Begin);
-
-            // Writes the base block plus at most CountExtensionBlocks extensions, and never more
-            // blocks than exist. For example, with CountExtensionBlocks = 1 and three blocks
-            // loaded, only two are written.
-            for (int i = 0 ; i < mEDID.CountBlocks && i <= mEDID.CountExtensionBlocks ; i++)
+            try
             {
-                EDIDBlock eDIDBlock = (EDIDBlock)mEDID.EDIDBlock(i);
+                fileManager.Seek(0, System.IO.SeekOrigin.Begin);
 
-                if (fileManager.Write(eDIDBlock.DrawData, 0, eDIDBlock.Size))
+                // Writes the base block plus at most CountExtensionBlocks extensions, and never more
+                // blocks than exist. For example, with CountExtensionBlocks = 1 and three blocks
+                // loaded, only two are written.
+                for (int i = 0 ; i < mEDID.CountBlocks && i <= mEDID.CountExtensionBlocks ; i++)
                 {
-                    lBytesWritten += eDIDBlock.Size;
+                    EDIDBlock eDIDBlock = (EDIDBlock)mEDID.EDIDBlock(i);
+
+                    if (fileManager.Write(eDIDBlock.DrawData, 0, eDIDBlock.Size))
+                    {
+                        lBytesWritten += eDIDBlock.Size;
+                    }
                 }
             }
-
-
-            fileManager.Close();
+            finally
+            {
+                // The file is closed even when reading or writing throws.
+                fileManager.Close();
+            }
 
             return lBytesWritten;
         }
@@ -140,18 +151,24 @@ namespace ZalmeRo
 
             fileManager.Open(strFilePath, FileMode.Create, FileAccess.Write, FileShare.None);
 
-            fileManager.Seek(0, System.IO.SeekOrigin.Begin);
-
-            // The DAT form writes every loaded block, regardless of the extension count.
-            foreach (EDIDBlock eDIDBlock in mEDID.EDIDBlocks)
+            try
             {
-                if (fileManager.Write(eDIDBlock.DrawData, 0, eDIDBlock.Size))
+                fileManager.Seek(0, System.IO.SeekOrigin.Begin);
+
+                // The DAT form writes every loaded block, regardless of the extension count.
+                foreach (EDIDBlock eDIDBlock in mEDID.EDIDBlocks)
                 {
-                    lBytesWritten += eDIDBlock.Size;
+                    if (fileManager.Write(eDIDBlock.DrawData, 0, eDIDBlock.Size))
+                    {
+                        lBytesWritten += eDIDBlock.Size;
+                    }
                 }
             }
-
-            fileManager.Close();
+            finally
+            {
+                // The file is closed even when reading or writing throws.
+                fileManager.Close();
+            }
 
             return lBytesWritten;
         }

@@ -53,7 +53,8 @@ namespace ZalmeRo
             // Example: BeginOffset 54 and cell 61 give nOffset 2, index 0, remainder 2, so the
             // label is White X of Color Point 1. Header cells leave the base labels unchanged.
             int nOffset = selectedInfo.SelectedCellNumber - this.BeginOffset - 5; // skip header 5 bytes
-            if (nOffset >= 0)
+            // The padding after the last point also keeps the base labels.
+            if (nOffset >= 0 && nOffset < 5 * this.mEDIDColorPointList.Count)
             {
                 int nIndex = nOffset / 5;
 

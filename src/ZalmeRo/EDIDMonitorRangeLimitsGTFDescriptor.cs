@@ -103,9 +103,9 @@ namespace ZalmeRo
             mC = DecodeCurveValueC(DrawData[C_START_BYTE_13]);
             // Byte 15 is the high byte of M and has no constant of its own.
             mM = DecodeCurveValueM(DrawData[M_START_BYTE_14], DrawData[15]);//14 and 15
-            // K and J are kept as coded, with no scaling, unlike the start frequency and C.
+            // K is kept as coded; J, like C, is stored times two.
             mK = DrawData[K_START_BYTE_16];
-            mJ = DrawData[J_START_BYTE_17];
+            mJ = DrawData[J_START_BYTE_17] / 2;
         }
 
         public override void SetSelectedInfo(SelectedInfo selectedInfo)

@@ -33,6 +33,11 @@ namespace ZalmeRo
 
                     string deviceKey = string.Format("{0}\\{1}",EDIDRegistryManager.DISPLAY_REG_SUBKEY,deviceName);
                     string[] deviceDiversityNames = RegistryManager.GetRegistryKeyNames(Registry.LocalMachine, deviceKey);
+                    // A type key that cannot be read gives no names, and the scan goes on.
+                    if (deviceDiversityNames == null)
+                    {
+                        continue;
+                    }
 
                     foreach (string deviceDiversityName in deviceDiversityNames)
                     {

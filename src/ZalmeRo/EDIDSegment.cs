@@ -822,8 +822,9 @@ namespace ZalmeRo
             }
             else
             {
-                // Example: 0x4F gives 15 + 60 = 75 Hz, and 0x40 gives 60 Hz.
-                nRefreshRate = (0x1F & bEncodedRefreshRate) + 60;
+                // Bits 5-0 hold the rate less 60. Example: 0x4F gives 15 + 60 = 75 Hz, and 0xFC
+                // gives 60 + 60 = 120 Hz.
+                nRefreshRate = (0x3F & bEncodedRefreshRate) + 60;
             }
 
             return nRefreshRate;
@@ -1042,7 +1043,7 @@ namespace ZalmeRo
         [TypeConverter(typeof(System.ComponentModel.ArrayConverter))]
         [System.Xml.Serialization.XmlElement]
         [DisplayName(EDIDStandardTimingID.strImageRefreshRate)]
-        [Description("Size: 5 Bits (Bit 5 to Bit 0)")]
+        [Description("Size: 6 Bits (Bit 5 to Bit 0)")]
         public string RefreshRate
         {
             get

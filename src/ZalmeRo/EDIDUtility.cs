@@ -128,9 +128,9 @@ namespace ZalmeRo
         /// <returns></returns>
         public static bool CompareEDID(EDID EDID1, EDID EDID2)
         {
-            // When exactly one argument is null, the CountBlocks access below throws instead of
-            // returning false.
+            // When exactly one argument is null, the two differ.
             if ((EDID1 == null) && (EDID2 == null)) return true;
+            if ((EDID1 == null) || (EDID2 == null)) return false;
             if (EDID1.CountBlocks != EDID2.CountBlocks)
             {
                 return false;
@@ -358,8 +358,8 @@ namespace ZalmeRo
                 }
             }
             // The stored selection is taken from the selected segment afterwards, not from the
-            // argument. If no block or segment is selected, this line dereferences null.
-            this.mSelectedInfo = SelectedEDIDSegment.SelectedInfo;
+            // argument, unless no segment is selected.
+            this.mSelectedInfo = SelectedEDIDSegment != null ? SelectedEDIDSegment.SelectedInfo : selectedInfo;
         }
 
         public void SetSelectedBlock(int nSelectedBlockNumber)
@@ -817,15 +817,15 @@ namespace ZalmeRo
             mCECPhysicalAddress = DecodePhysicalAddress(PhysicalAddressBuffer);
 
             mMaxTMDSClock = 0;
-            // Get the Max_TMDS_Clock, if exists.
-            if (Size > 6)
+            // Get the Max_TMDS_Clock, if exists. Byte 6 holds the feature flags and byte 7 the
+            // clock in steps of 5 MHz.
+            if (Size > 7)
             {
-                mMaxTMDSClock = GetByte(6);
-                // Any nonzero byte is shown as the same fixed text, and the raw value is kept only
-                // in mMaxTMDSClock. The MaxTMDSClock property applies the same nonzero test.
-                if (this.GetByte(6) > 0)
+                mMaxTMDSClock = GetByte(7);
+                // The MaxTMDSClock property applies the same nonzero test.
+                if (this.GetByte(7) > 0)
                 {
-                    mMaximumTMDSClockString = "165MHz";
+                    mMaximumTMDSClockString = string.Format("{0}MHz", mMaxTMDSClock * 5);
                 }
                 else
                 {
@@ -855,14 +855,13 @@ namespace ZalmeRo
             string strDecodedPhyscialAddress = string.Empty;
             if ((PhysicalAddressBuffer != null) && (PhysicalAddressBuffer.Length >= 2))
             {
-                // The two address bytes are reversed before conversion in the same way as the
-                // registration ID.
-                byte[] pszPhysicalAddressBufferReversed = EDIDConverter.ReverseBytes(PhysicalAddressBuffer);
+                // Unlike the registration ID, the address is stored most significant byte first,
+                // so the bytes are converted in their stored order.
                 strDecodedPhyscialAddress += "0x";
 
                 // Convert a Byte buffer to HexString with space and no prefix "0x".
-                strDecodedPhyscialAddress += EDIDConverter.ToHexString(pszPhysicalAddressBufferReversed,
-                    0, pszPhysicalAddressBufferReversed.Length);
+                strDecodedPhyscialAddress += EDIDConverter.ToHexString(PhysicalAddressBuffer,
+                    0, PhysicalAddressBuffer.Length);
             }
             return strDecodedPhyscialAddress;
         }
@@ -871,7 +870,7 @@ namespace ZalmeRo
         {
             base.SetSelectedInfo(selectedInfo);
             // This is the cell index relative to the block start. 1 to 3 maps to the registration
-            // ID, 4 to 5 to the physical address and 6 to the clock, while 0 keeps the label set
+            // ID, 4 to 5 to the physical address and 7 to the clock, while 0 keeps the label set
             // by the base class.
             int nLabelIndex = selectedInfo.SelectedCellNumber - this.BeginOffset;
 
@@ -883,7 +882,7 @@ namespace ZalmeRo
             {
                 this.SelectedInfo.SelectedLabel = CEAVendorSpecificDataBlock.strDisplayNameCECPhysicalAddress;
             }
-            else if (nLabelIndex == 6)
+            else if (nLabelIndex == 7)
             {
                 this.SelectedInfo.SelectedLabel = CEAVendorSpecificDataBlock.strDisplayNameTMDSClock;
             }
@@ -917,7 +916,7 @@ namespace ZalmeRo
                 }
                 else if (this.FindDisplayName(e, CEAVendorSpecificDataBlock.strDisplayNameTMDSClock) == true)
                 {
-                    this.UpdateSelectedCells(this.BeginOffset + 6, 1);
+                    this.UpdateSelectedCells(this.BeginOffset + 7, 1);
                 }
                 else
                 {
@@ -993,7 +992,7 @@ namespace ZalmeRo
                 string strMaxTmdsClock = string.Empty;
                 if (this.mMaxTMDSClock > 0)
                 {
-                    strMaxTmdsClock = "165MHz";
+                    strMaxTmdsClock = string.Format("{0}MHz", this.mMaxTMDSClock * 5);
                 }
                 else
                 {

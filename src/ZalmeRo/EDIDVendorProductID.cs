@@ -325,9 +325,8 @@ namespace ZalmeRo
         public static bool IsValidYearManufacture(YearOfManufacture yearOfManufacture)
         {
             int nYearOfManufacture = (int)yearOfManufacture;
-            // Years up to 9999 pass this check even though only 1990–2245 can be stored without
-            // wrapping.
-            if (nYearOfManufacture < YEAR_START_1990 || nYearOfManufacture > 9999)
+            // Only 1990–2245 fit the byte that stores the year.
+            if (nYearOfManufacture < YEAR_START_1990 || nYearOfManufacture > YEAR_START_1990 + 255)
             {
                 return false;
             }
@@ -364,7 +363,8 @@ namespace ZalmeRo
         }
         public static bool IsValidIDProductCode(string strIDProductCode)
         {
-            if (String.IsNullOrEmpty(strIDProductCode) || strIDProductCode.Length != IDPRODUCT_CODE_SIZE_2_BYTES)
+            // Two hex digits a byte, as DecodeIDProductCode gives it.
+            if (String.IsNullOrEmpty(strIDProductCode) || strIDProductCode.Length != IDPRODUCT_CODE_SIZE_2_BYTES * 2)
             {
                 return false;
             }

@@ -20,10 +20,12 @@ namespace ZalmeRo.Tests
             EDIDSegment vendor = Assert.IsType<EDIDVendorProductID>(vesa.EDIDSegmentList[1]);
             Assert.Equal("ABC", Grid.Value(vendor, "ID Manufacturer Name"));
             Assert.Equal("2020", Grid.Value(vendor, "Year of Manufacture"));
+            Assert.True(EDIDVendorProductID.IsValidIDProductCode(Grid.Value(vendor, "ID Product Code")));
             Assert.Equal("3", Grid.Value(vesa.EDIDSegmentList[2], "Revision Number"));
             Assert.IsType<EDIDDisplayDigitalFeatures>(vesa.EDIDSegmentList[3]);
             Assert.Equal("0.312", Grid.Value(vesa.EDIDSegmentList[4], "Default White Point", "White X"));
             Assert.Equal("1280", Grid.Value(vesa.EDIDSegmentList[6], "Standard Timing Identifications", "Standard Timing Identification 1", "Horizontal Active Pixels"));
+            Assert.Equal("120", Grid.Value(vesa.EDIDSegmentList[6], "Standard Timing Identifications", "Standard Timing Identification 2", "Image Refresh Rate (Hz)"));
             Assert.Equal("1920", Grid.Value(vesa.EDIDSegmentList[7], "Horizontal Active Pixels"));
             Assert.Equal("Monitor Range Limits", Grid.Value(vesa.EDIDSegmentList[8], "Descriptor Data Type Tag"));
             Assert.Equal("TESTMON", Grid.Value(vesa.EDIDSegmentList[9], "Monitor Name"));
@@ -37,6 +39,8 @@ namespace ZalmeRo.Tests
             Assert.Equal("Yes", Grid.Value(cea.CEASpeakerAllocationDataBlock, "FL/FR"));
             Assert.Equal("No", Grid.Value(cea.CEASpeakerAllocationDataBlock, "FLW/FRW"));
             Assert.Equal("0x000C03", Grid.Value(cea.CEAVendorSpecificDataBlock, "IEEE Registration Identifier"));
+            Assert.Equal("0x1000", Grid.Value(cea.CEAVendorSpecificDataBlock, "CEC Physical Address"));
+            Assert.Equal("225MHz", Grid.Value(cea.CEAVendorSpecificDataBlock, "Maximum TMDS Clock"));
             Assert.Equal("1280", Grid.Value(cea.EDIDSegmentList[6], "Horizontal Active Pixels"));
 
             // A click on the audio block's header byte, then on the row of its second descriptor.
@@ -47,6 +51,33 @@ namespace ZalmeRo.Tests
             grid.SelectedGridItemChanged += (sender, e) => edid.SelectedEDIDSegment.UpdateSelectedInfo(edid.SelectedInfo, e);
             grid.SelectedGridItem = MainForm.FindGridItem(grid.SelectedGridItem, null, "Audio Descriptor 2");
             Assert.Equal(new[] { 12, 13, 14 }, edid.SelectedInfo.SelectedCellNumbers);
+        }
+
+        [Fact]
+        public void EncodersReplaceTheBitsOfTheirField()
+        {
+            EDID edid = new EDID(EDIDSource.BinaryFile);
+            edid.AddEDIDBlocks(EdidSample.BaseBlock(true, 0));
+            EDIDVesaBlock vesa = (EDIDVesaBlock)edid.EDIDBlock(0);
+
+            ((EDIDDisplayFeatures)vesa.EDIDSegmentList[3]).EncodeGamma(2.3);
+            Assert.Equal(2.3, EDIDDisplayFeatures.DecodeGamma(vesa.DrawData[0x17]));
+
+            // The preferred timing's flags (47h) start as digital separate sync, both polarities positive.
+            EDIDDetailedTimingDescriptor timing = (EDIDDetailedTimingDescriptor)vesa.EDIDSegmentList[7];
+            byte[] flags = new byte[1];
+            timing.EncodeInterlacedMode(InterlacedMode.Yes);
+            timing.EncodeInterlacedMode(InterlacedMode.No);
+            timing.EncodeStereoMode(StereoMode.TwoWayInterleavedStereoLeftImage);
+            timing.EncodeStereoMode(StereoMode.SequentialStereoRightImage);
+            Assert.Equal(VerticalPolarity.Negative, timing.EncodeVerticalPolarity(VerticalPolarity.Negative));
+            flags[0] = vesa.DrawData[0x47];
+            Assert.Equal(InterlacedMode.No, timing.DecodeInterlacedMode(flags));
+            Assert.Equal(StereoMode.SequentialStereoRightImage, timing.DecodeStereoMode(flags));
+            Assert.Equal(VerticalPolarity.Negative, timing.DecodeVPolarity(flags));
+            timing.EncodeSyncConfig(SyncConfig.AnalogComposite);
+            flags[0] = vesa.DrawData[0x47];
+            Assert.Equal(SyncConfig.AnalogComposite, timing.DecodeSyncConfig(flags));
         }
 
         [Fact]
