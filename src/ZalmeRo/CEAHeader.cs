@@ -56,17 +56,18 @@ namespace ZalmeRo
         {
             base.SetSelectedInfo(selectedInfo);
 
-            // SelectedCellNumber is compared directly with the local shifts 0, 1 and 2, without
-            // subtracting BeginOffset.
-            if (selectedInfo.SelectedCellNumber == ExtensionTagOffsetShift)
+            // The cell's place from BeginOffset is compared with the shifts 0, 1 and 2, as in
+            // UpdateSelectedInfo.
+            int nShift = selectedInfo.SelectedCellNumber - this.BeginOffset;
+            if (nShift == ExtensionTagOffsetShift)
             {
                 this.SelectedInfo.SelectedLabel = strDisplayNameExtensionTag;
             }
-            else if (selectedInfo.SelectedCellNumber == RevisionNumberOffsetShift)
+            else if (nShift == RevisionNumberOffsetShift)
             {
                 this.SelectedInfo.SelectedLabel = strDisplayNameRevisionNumber;
             }
-            else if (selectedInfo.SelectedCellNumber == DTDBeginOffsetShift)
+            else if (nShift == DTDBeginOffsetShift)
             {
                 this.SelectedInfo.SelectedLabel = strDisplayNameDTDOffsetBegin;
             }
