@@ -23,8 +23,6 @@ namespace ZalmeRo
         public const int DESCRIPTOR_HEADER_SIZE_5_BYTES = 5;
         public const int DESCRIPTOR_DATA_SIZE_13_BYTES = 13;
         public const int BLOCK_SIZE_18_BYTES = 18;
-        // The first of the base block's four descriptors starts at 36h.
-        public const int MONITOR_LIMITS_BEGIN_OFFSET_54_BYTES = 54;
 
         public const int REQUIRED_FLAG_START_BYTE_0 = 0;
         public const int RESERVED_FLAG_START_BYTE_2 = 2;

@@ -126,7 +126,7 @@ namespace ZalmeRo {
 				base.AddEDIDSegment( mEDIDStandardTimings );
 				// Descriptors go between the standard timings and the extension flag so the list
 				// stays in offset order.
-				this.BuildEDIDDescriptorList( DrawData, EDIDMonitorDescriptor.MONITOR_LIMITS_BEGIN_OFFSET_54_BYTES, EDIDMonitorDescriptor.BLOCK_SIZE_18_BYTES, MAX_4_DESCRIPTORS );
+				this.BuildEDIDDescriptorList( DrawData, EDIDDetailedTimingDescriptor.OFFSET_0x36, EDIDMonitorDescriptor.BLOCK_SIZE_18_BYTES, MAX_4_DESCRIPTORS );
 				mEDIDExtensionFlag					= new EDIDExtensionFlag();
 				mEDIDExtensionFlag.Create( DrawData, EDIDExtensionFlag.OFFSET_0x7E, EDIDBlockNumber );
 				base.AddEDIDSegment( mEDIDExtensionFlag );
