@@ -93,7 +93,7 @@ namespace Lanterex.WCPUtility
         /// Returns the number of bytes read, which may be fewer than nSize. It returns 0 at the end
         /// of the file, when no stream is open, or on any error.
         /// </summary>
-        public int Read(byte[] EDIDDrawDataBlock, int nOffset, int nSize)
+        public int Read(byte[] array, int nOffset, int nSize)
         {
             int nBytesActuallyRead = 0;
             try
@@ -101,7 +101,7 @@ namespace Lanterex.WCPUtility
                 if (mFileStream != null && mFileStream.Position < mFileStream.Length
                     && mFileStream.CanRead)
                 {
-                    nBytesActuallyRead = mFileStream.Read(EDIDDrawDataBlock, nOffset, nSize);
+                    nBytesActuallyRead = mFileStream.Read(array, nOffset, nSize);
                 }
             }
             catch (ArgumentNullException )
@@ -151,7 +151,6 @@ namespace Lanterex.WCPUtility
             {
                 if (mFileStream != null && mFileStream.CanWrite)
                 {
-                    long currentPosition = mFileStream.Position;
                     mFileStream.Write(array, offset, count);
                     mFileStream.Flush();
                     bWritten = true;

@@ -16,7 +16,7 @@ namespace Lanterex.WCPUtility
         /// <summary>
         /// Execute method that executes the given command.
         /// </summary>
-        public static bool Execute(string strPathApp, string strArguments, string stVerb, bool bWait)
+        public static bool Execute(string strPathApp, string strArguments, string strVerb, bool bWait)
         {
             // Any failure while creating, starting or waiting for the process is reported as
             // false, not thrown.
@@ -30,7 +30,7 @@ namespace Lanterex.WCPUtility
                     process.StartInfo.Arguments = strArguments;
                     // An empty verb uses the default action for the file, so a document path such
                     // as a help file opens in its associated program.
-                    process.StartInfo.Verb = stVerb;
+                    process.StartInfo.Verb = strVerb;
                     process.Start();
 
 

@@ -101,7 +101,7 @@ namespace Lanterex.WCPUtility
         /// </summary>
         public static object GetRegistryValue(RegistryKey registryKey, string strSubKeyToOpenRegistry, string strKeyToGetValue)
         {
-            object getRegistyValue = null;
+            object registryValue = null;
             RegistryKey regSubKey = null;
             try
             {
@@ -113,11 +113,11 @@ namespace Lanterex.WCPUtility
                     regSubKey = registryKey.OpenSubKey(strSubKeyToOpenRegistry);
                     if (regSubKey == null)
                     {
-                        getRegistyValue = null;
+                        registryValue = null;
                     }
                     else
                     {
-                        getRegistyValue = regSubKey.GetValue(strKeyToGetValue);
+                        registryValue = regSubKey.GetValue(strKeyToGetValue);
                     }
                 }
             }
@@ -133,7 +133,7 @@ namespace Lanterex.WCPUtility
                 }
             }
 
-            return getRegistyValue;
+            return registryValue;
         }
 
     }

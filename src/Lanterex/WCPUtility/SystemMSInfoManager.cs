@@ -12,7 +12,7 @@ namespace Lanterex.WCPUtility
         public bool ShowSystemInfoDlg()
         {
             string sArgs = string.Empty;
-            string sWrkDir = string.Empty;
+            string sVerb = string.Empty;
             bool bWaitToCompl = false;
             bool bProcessStarted = false;
 
@@ -20,7 +20,7 @@ namespace Lanterex.WCPUtility
             string sSharedTools = (string)RegistryManager.GetRegistryValue(Registry.LocalMachine, @"Software\Microsoft\Shared Tools\MSInfo", "Path");
             if (!string.IsNullOrEmpty(sSharedTools) && FileManager.Exists(sSharedTools))
             {
-                bProcessStarted = ProcessManager.Execute(sSharedTools, sArgs, sWrkDir, bWaitToCompl);
+                bProcessStarted = ProcessManager.Execute(sSharedTools, sArgs, sVerb, bWaitToCompl);
             }
 
             // 64-bit OS
@@ -34,7 +34,7 @@ namespace Lanterex.WCPUtility
                     sSharedTools = Path.Combine(sSharedTools, "MSInfo32.exe");
                     if (FileManager.Exists(sSharedTools))
                     {
-                        bProcessStarted = ProcessManager.Execute(sSharedTools, sArgs, sWrkDir, bWaitToCompl);
+                        bProcessStarted = ProcessManager.Execute(sSharedTools, sArgs, sVerb, bWaitToCompl);
                     }
                 }
             }
@@ -43,7 +43,7 @@ namespace Lanterex.WCPUtility
             if (!bProcessStarted)
             {
                 // A bare file name leaves the lookup to the process search path.
-                bProcessStarted = ProcessManager.Execute("MSInfo32.exe", sArgs, sWrkDir, bWaitToCompl);
+                bProcessStarted = ProcessManager.Execute("MSInfo32.exe", sArgs, sVerb, bWaitToCompl);
             }
 
             return bProcessStarted;
