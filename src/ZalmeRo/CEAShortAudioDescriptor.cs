@@ -320,7 +320,7 @@ namespace ZalmeRo
         {
             // Shifting right by 3 and then masking with 0x0F keeps bits 6 to 3. For example, 0x09
             // gives 1 and 0x15 gives 2.
-            int nAudioFormatCode = (int)(bAudioFormatCode) >> 3;
+            int nAudioFormatCode = bAudioFormatCode >> 3;
             nAudioFormatCode &= 0x0F;
             return nAudioFormatCode;
         }

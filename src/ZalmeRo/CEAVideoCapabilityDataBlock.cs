@@ -162,7 +162,7 @@ namespace ZalmeRo
 
             // Pull Off Bit Position...
             bRValue = (byte) (bDescriptor &
-                ((byte) Math.Pow(2, (double) nBitNumber)));
+                ((byte) Math.Pow(2, nBitNumber)));
 
             // Normalize the bit, if required
             if (nBitNumber >0 && nBitNumber <8)

@@ -16,7 +16,7 @@ namespace ZalmeRo
         public void Add(CustomProperty Value)
         {
             // Add to the current collection
-            List.Add((object)Value);
+            List.Add(Value);
         }
 
         /// <summary>

@@ -629,10 +629,10 @@ namespace ZalmeRo
                 // Each set bit n of the upper byte, counting 1 from the most significant, adds
                 // 2^-n, which is the same as byte / 256.
                 if ((nBitMask &
-                        (int)Math.Pow(2, (double) (8 - nBit))) !=0 )
+                        (int)Math.Pow(2, 8 - nBit)) !=0 )
                 {
                     // Example: 0x80 adds 2^-1 = 0.5, and 0xFF sums to 255/256.
-                    nRValue += Math.Pow(2, (double) -nBit);
+                    nRValue += Math.Pow(2, -nBit);
                 }
             }
 

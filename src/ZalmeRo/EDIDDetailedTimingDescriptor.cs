@@ -1063,7 +1063,7 @@ namespace ZalmeRo
             int nValue = EDIDCalculator.GetLSB16BitsValue(byte0, byte1);
             // The two bytes form a little-endian count of 10 kHz units; dividing by 100 gives MHz,
             // e.g. 0x3A02 = 14850 gives 148.5.
-            float result = (float)(nValue / 100.0F);
+            float result = nValue / 100.0F;
             return result;
         }
 

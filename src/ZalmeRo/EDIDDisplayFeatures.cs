@@ -496,7 +496,7 @@ namespace ZalmeRo
         /// <returns>Return the size of the horizontal or vertical</returns>
         public int DecodeMaxImageSize(byte byteMaxImageSize)
         {
-            return (int)byteMaxImageSize;
+            return byteMaxImageSize;
         }
 
         /// <summary>
@@ -550,7 +550,7 @@ namespace ZalmeRo
             byteValue &= 0x7F;
             // SupportedStand must be 0 or 0x80. Any other value would also set bits owned by the
             // other flags.
-            byte byteStandby = (byte)((byte)byteValue | (byte)SupportedStand);
+            byte byteStandby = (byte)(byteValue | (byte)SupportedStand);
             SetEDIDByte(SupportedFeatureOffset, byteStandby);
         }
 
@@ -573,7 +573,7 @@ namespace ZalmeRo
             byte byteValue = GetEDIDByte(SupportedFeatureOffset);
             // 0xBF clears only bit 6, the Suspend bit. suspendValue must be 0 or 0x40.
             byteValue &= 0xBF;
-            byte byteSuspend = (byte)((byte)byteValue | (byte)suspendValue);
+            byte byteSuspend = (byte)(byteValue | (byte)suspendValue);
             SetEDIDByte(SupportedFeatureOffset, byteSuspend);
         }
 
@@ -596,7 +596,7 @@ namespace ZalmeRo
             byte byteValue = GetEDIDByte(SupportedFeatureOffset);
             // 0xDF clears only bit 5. lowPowerValue must be 0 or 0x20.
             byteValue &= 0xDF;
-            byte byteLowPower = (byte)((byte)byteValue | (byte)lowPowerValue);
+            byte byteLowPower = (byte)(byteValue | (byte)lowPowerValue);
             SetEDIDByte(SupportedFeatureOffset, byteLowPower);
 
         }
@@ -621,7 +621,7 @@ namespace ZalmeRo
             // 0xE7 clears bits 4 and 3 together, so the display type is replaced as a two-bit
             // field.
             byteValue &= 0xE7;
-            byte byteDisplayType = (byte)((byte)byteValue | (byte)displayTypeValue);
+            byte byteDisplayType = (byte)(byteValue | (byte)displayTypeValue);
             SetEDIDByte(SupportedFeatureOffset, byteDisplayType);
         }
 
@@ -644,7 +644,7 @@ namespace ZalmeRo
             byte byteValue = GetEDIDByte(SupportedFeatureOffset);
             // 0xFB clears only bit 2. defaultColorSpace must be 0 or 0x04.
             byteValue &= 0xFB;
-            byte byteStandardDefaultColor = (byte)((byte)byteValue | (byte)defaultColorSpace);
+            byte byteStandardDefaultColor = (byte)(byteValue | (byte)defaultColorSpace);
             SetEDIDByte(SupportedFeatureOffset, byteStandardDefaultColor);
         }
 
@@ -667,7 +667,7 @@ namespace ZalmeRo
             byte byteValue = GetEDIDByte(SupportedFeatureOffset);
             // 0xFD clears only bit 1. preferredTimingMode must be 0 or 0x02.
             byteValue &= 0xFD;
-            byte byteTimingMode = (byte)((byte)byteValue | (byte)preferredTimingMode);
+            byte byteTimingMode = (byte)(byteValue | (byte)preferredTimingMode);
             SetEDIDByte(SupportedFeatureOffset, byteTimingMode);
         }
 
@@ -690,7 +690,7 @@ namespace ZalmeRo
             byte byteValue = GetEDIDByte(SupportedFeatureOffset);
             // 0xFE clears only bit 0. defaultGTFSupported must be 0 or 0x01.
             byteValue &= 0xFE;
-            byte byteGTFSupported = (byte)((byte)byteValue | (byte)defaultGTFSupported);
+            byte byteGTFSupported = (byte)(byteValue | (byte)defaultGTFSupported);
             SetEDIDByte(SupportedFeatureOffset, byteGTFSupported);
         }
          #endregion

@@ -80,7 +80,7 @@ namespace ZalmeRo
 
             // An empty array counts as blank, because the loop never runs and the result stays
             // true.
-            for (int i = 0; i < (int)DataBlockBuffer.Length; i++)
+            for (int i = 0; i < DataBlockBuffer.Length; i++)
             {
                 if (DataBlockBuffer[i] != 0x00)
                 {
@@ -349,9 +349,9 @@ namespace ZalmeRo
         {
             if (selectedInfo != null)
             {
-                // BlockNumber is cast to int and used directly as a list index. A value outside
-                // the block list throws inside SetSelectedBlock.
-                this.SetSelectedBlock((int)selectedInfo.BlockNumber);
+                // BlockNumber is used directly as a list index. A value outside the block list
+                // throws inside SetSelectedBlock.
+                this.SetSelectedBlock(selectedInfo.BlockNumber);
                 if (mSelectedEDIDBlock != null)
                 {   
                     this.mSelectedEDIDBlock.SetSelectedInfo(selectedInfo);

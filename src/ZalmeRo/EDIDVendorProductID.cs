@@ -277,7 +277,7 @@ namespace ZalmeRo
         {
             byte[] WeekManufactureBuffer = ReadBuffer(WEEK_MANUFACTURE_OFFESET_0x10, WEEK_MANUFACTOR_SIZE_1_BYTE);
             byte byWeekofManufacture = WeekManufactureBuffer[0];
-            int nWeekofManufacture = (int)byWeekofManufacture;
+            int nWeekofManufacture = byWeekofManufacture;
 
             return nWeekofManufacture;
         }

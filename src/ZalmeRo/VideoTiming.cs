@@ -163,7 +163,7 @@ namespace ZalmeRo
                     // Uses the physical image size, not pixel counts; e.g. 510 x 287 mm gives
                     // 1.777, reported as 16:9. Ratios below 1.25 or a zero height give an empty
                     // string.
-                    fAspectRatio = (float)((float)this.HImageSize / (float)this.VImageSize);
+                    fAspectRatio = (float)this.HImageSize / this.VImageSize;
                     if ((fAspectRatio - AspectRatio16x9) >= 0)
                     {
                         strAspect = string.Format("{0}", "16:9 Apsect Ratio");
