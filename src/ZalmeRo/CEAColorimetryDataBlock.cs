@@ -51,7 +51,6 @@ namespace ZalmeRo
 
             // Byte 1 is the extended tag code, byte 2 holds the colorimetry flags and byte 3 holds
             // the metadata profile bits MD0 to MD3.
-            byte extendedTagCode = GetByte(1);
             byte data1 = GetByte(2);
             byte data2 = GetByte(3);
 

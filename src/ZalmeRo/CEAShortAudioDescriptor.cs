@@ -279,8 +279,7 @@ namespace ZalmeRo
             // Indexes outside 0 to 6 give an empty string. The order here must match the bit
             // mapping in CreateBlock.
             string strFreqency = string.Empty;
-            int nFrequency = nIndex;
-            switch (nFrequency)
+            switch (nIndex)
             {
                 case 0:
                     strFreqency = strFrequency192kHz;
@@ -417,8 +416,7 @@ namespace ZalmeRo
             // Codes with no name, including 0 and 15, give an empty string, which AudioModeline
             // uses to drop the format prefix.
             string strAudioFormatCode = string.Empty;
-            DescriptorAudioFormatCode audioFormatCodeNumber = audioFormatCode;
-            switch (audioFormatCodeNumber)
+            switch (audioFormatCode)
             {
                 case DescriptorAudioFormatCode.LPCM:
                     strAudioFormatCode = "LPCM";
@@ -523,12 +521,9 @@ namespace ZalmeRo
             {
                 string strFrequencies = string.Empty;
                 List<string> listStrings = SupportedFrequencies();
-                int nSupportedFrequenciesCount = 0;
 
                 for (int i = 0; i < listStrings.Count; ++i)
                 {
-                    // Count the number of supported frequencies.
-                    nSupportedFrequenciesCount++;
                     // Every entry except the last one gets a trailing separator.
                     if ((listStrings.Count > 1) && (i < (listStrings.Count - 1)))
                     {

@@ -145,9 +145,6 @@ namespace ZalmeRo
         //*************************************
         public static string ToASSCIIString(byte aByte)
         {
-            byte[] abyte = new byte[1];
-            abyte[0] = aByte;
-            ASCIIEncoding ascii = new ASCIIEncoding();
             // The byte is taken as a character with the same code. For example, 0x41 gives "A".
             string strConverted = string.Format("{0}", Convert.ToChar(aByte));
             return strConverted;

@@ -1132,8 +1132,6 @@ namespace ZalmeRo
 
         public int DecodeVerticalActive(byte[] inputByte)
         {
-            byte vertActiveTemp = inputByte[0];
-            byte vertActiveTemp2 = inputByte[2];
             // The upper nibble of offset 61 supplies bits 11-8, e.g. low byte 0x38 with 0x40 there
             // gives 0x438 = 1080 lines.
             int ext = ((inputByte[2] & 0xF0) << 4);

@@ -371,9 +371,8 @@ namespace ZalmeRo
         /// <returns>VideoInputDefinitionString</returns>
         public override string VideoInputDefinition()
         {
-            // Only the signal level text goes into the result; the unused list leaves the sync
-            // flags out of this string.
-            List<string> VideoInputList = new List<string>();
+            // Only the signal level text goes into the result; the sync flags are left out of
+            // this string.
             string VideoInputString = string.Empty;
 
             VideoInputString += string.Format("{0}", SignalLevelStandardText);
@@ -427,12 +426,7 @@ namespace ZalmeRo
                     }
                 }
             }
-            string VideoOutputString = string.Empty;
-            if (!string.IsNullOrEmpty(VideoInpString))
-            {
-                VideoOutputString += string.Format("{0}", VideoInpString);
-            }
-            return VideoOutputString;
+            return VideoInpString;
         }
 
         /// <summary>

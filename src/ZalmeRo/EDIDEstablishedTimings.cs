@@ -59,7 +59,6 @@ namespace ZalmeRo
             CreateBlock(EDIDBufferSource, nBeginOffset, BLOCK_SIZE_3_BYTES, nBlockNumber);
             //create three userCollections    
 
-            mEstablishedTimings1List = new UserCollection();
 
             mEstablishedTimings1List = CreateEstablishedTimings(EDIDBufferSource, nBeginOffset, ESTABLISHED_TIMNG_SIZE_1_BYTE, nBlockNumber, TimingCategory.I);
             mEstablishedTimings2List = CreateEstablishedTimings(EDIDBufferSource, nBeginOffset + ESTABLISHED_TIMNG_SIZE_1_BYTE, ESTABLISHED_TIMNG_SIZE_1_BYTE, nBlockNumber, TimingCategory.II);

@@ -637,14 +637,12 @@ namespace ZalmeRo
                     }
                     else if (item is EDIDColorPoint)
                     {
-                        EDIDColorPoint colorPt = (EDIDColorPoint)this.collection[this.index];
                         // Color points and descriptors are numbered from 1 in the display, while
                         // header bytes keep their zero-based index.
                         strReturn = string.Format("{0} {1}", "Color Point", (this.index + 1));
                     }
                     else if (item is EDIDHeaderByte)
                     {
-                        EDIDHeaderByte hdrByte = (EDIDHeaderByte)this.collection[this.index];
                         strReturn = string.Format("{0} {1}", "Byte", (this.index));
                     }
                     else if (item is EDIDEstablishedTimingID)
