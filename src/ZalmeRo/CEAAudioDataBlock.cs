@@ -86,7 +86,7 @@ namespace ZalmeRo
             // are never parsed. A zero payload produces no descriptors.
             for (int nIdx = 0; nIdx < MaxAudioDescriptors; nIdx++)
             {
-                CEAShortAudioDescriptor caribd = new CEAShortAudioDescriptor();
+                CEAShortAudioDescriptor descriptor = new CEAShortAudioDescriptor();
 
                 // Descriptor n starts after the 1-byte block header at BeginOffset + 1 + 3n. For
                 // example, with BeginOffset 4 and n = 2 it starts at byte 11.
@@ -96,46 +96,46 @@ namespace ZalmeRo
                 int nDescriptorIndex = nIdx + 1;
                 // A generic descriptor is parsed first only to read its format code. It is then
                 // parsed again as the matching subclass.
-                caribd.CreateBlock(EDIDBufferSource, nOffsetTmp, nBlockSizeTmp, nBlockNumber);
+                descriptor.CreateBlock(EDIDBufferSource, nOffsetTmp, nBlockSizeTmp, nBlockNumber);
                 // Codes 0 and anything above 15 match no branch, so that slot is left out and
                 // later descriptors shift to lower indices in the list.
-                if (caribd.AudioFormatCode == 1) 
+                if (descriptor.AudioFormatCode == 1) 
                 {
 
-                    CEAShortAudioDescriptorLPCM caribdLPCM = new CEAShortAudioDescriptorLPCM(nIdx);
-                    caribdLPCM.CreateBlock(EDIDBufferSource, nOffsetTmp, nBlockSizeTmp, nBlockNumber);
-                    caribdLPCM.DescriptorNumber = nDescriptorIndex;
-                    mCEAShortAudioDescriptorList.Add(caribdLPCM);
+                    CEAShortAudioDescriptorLPCM descriptorLPCM = new CEAShortAudioDescriptorLPCM(nIdx);
+                    descriptorLPCM.CreateBlock(EDIDBufferSource, nOffsetTmp, nBlockSizeTmp, nBlockNumber);
+                    descriptorLPCM.DescriptorNumber = nDescriptorIndex;
+                    mCEAShortAudioDescriptorList.Add(descriptorLPCM);
                 }
-                else if (caribd.AudioFormatCode >= 2 &&
-                         caribd.AudioFormatCode <= 8)
+                else if (descriptor.AudioFormatCode >= 2 &&
+                         descriptor.AudioFormatCode <= 8)
                 {
-                    CEAShortAudioDescriptor28 caribd28 = new CEAShortAudioDescriptor28();
-                    caribd28.CreateBlock(EDIDBufferSource, nOffsetTmp, nBlockSizeTmp, nBlockNumber);
-                    caribd28.DescriptorNumber = nDescriptorIndex;
-                    mCEAShortAudioDescriptorList.Add(caribd28);
+                    CEAShortAudioDescriptor28 descriptor28 = new CEAShortAudioDescriptor28();
+                    descriptor28.CreateBlock(EDIDBufferSource, nOffsetTmp, nBlockSizeTmp, nBlockNumber);
+                    descriptor28.DescriptorNumber = nDescriptorIndex;
+                    mCEAShortAudioDescriptorList.Add(descriptor28);
                 }
-                else if (caribd.AudioFormatCode >= 9 &&
-                         caribd.AudioFormatCode <= 13)
+                else if (descriptor.AudioFormatCode >= 9 &&
+                         descriptor.AudioFormatCode <= 13)
                 {
-                    CEAShortAudioDescriptor913 caribd913 = new CEAShortAudioDescriptor913();
-                    caribd913.CreateBlock(EDIDBufferSource, nOffsetTmp, nBlockSizeTmp, nBlockNumber);
-                    caribd913.DescriptorNumber = nDescriptorIndex;
-                    mCEAShortAudioDescriptorList.Add(caribd913);
+                    CEAShortAudioDescriptor913 descriptor913 = new CEAShortAudioDescriptor913();
+                    descriptor913.CreateBlock(EDIDBufferSource, nOffsetTmp, nBlockSizeTmp, nBlockNumber);
+                    descriptor913.DescriptorNumber = nDescriptorIndex;
+                    mCEAShortAudioDescriptorList.Add(descriptor913);
                 }
-                else if (caribd.AudioFormatCode == 14)
+                else if (descriptor.AudioFormatCode == 14)
                 {
-                    CEAShortAudioDescriptor14 caribd14 = new CEAShortAudioDescriptor14();
-                    caribd14.CreateBlock(EDIDBufferSource, nOffsetTmp, nBlockSizeTmp, nBlockNumber);
-                    caribd14.DescriptorNumber = nDescriptorIndex;
-                    mCEAShortAudioDescriptorList.Add(caribd14);
+                    CEAShortAudioDescriptor14 descriptor14 = new CEAShortAudioDescriptor14();
+                    descriptor14.CreateBlock(EDIDBufferSource, nOffsetTmp, nBlockSizeTmp, nBlockNumber);
+                    descriptor14.DescriptorNumber = nDescriptorIndex;
+                    mCEAShortAudioDescriptorList.Add(descriptor14);
                 }
-                else if (caribd.AudioFormatCode == 15)
+                else if (descriptor.AudioFormatCode == 15)
                 {
-                    CEAShortAudioDescriptor15 caribd15 = new CEAShortAudioDescriptor15();
-                    caribd15.CreateBlock(EDIDBufferSource, nOffsetTmp, nBlockSizeTmp, nBlockNumber);
-                    caribd15.DescriptorNumber = nDescriptorIndex;
-                    mCEAShortAudioDescriptorList.Add(caribd15);
+                    CEAShortAudioDescriptor15 descriptor15 = new CEAShortAudioDescriptor15();
+                    descriptor15.CreateBlock(EDIDBufferSource, nOffsetTmp, nBlockSizeTmp, nBlockNumber);
+                    descriptor15.DescriptorNumber = nDescriptorIndex;
+                    mCEAShortAudioDescriptorList.Add(descriptor15);
                 }
             }
         }
@@ -163,7 +163,7 @@ namespace ZalmeRo
                 {
                     return;
                 }
-                CEAShortAudioDescriptor caribd = (CEAShortAudioDescriptor)mCEAShortAudioDescriptorList[nCADIdx];
+                CEAShortAudioDescriptor descriptor = (CEAShortAudioDescriptor)mCEAShortAudioDescriptorList[nCADIdx];
                 this.SelectedInfo.SelectedParentLabel = string.Format("Audio Descriptor {0}", nCADIdx + 1);
 
                 // Gives the 1-based byte position within one descriptor. For example, payload
@@ -179,37 +179,37 @@ namespace ZalmeRo
                 }
                 // Only the third byte's meaning depends on the format code. Bytes 1 and 2 were
                 // labelled above for every code.
-                if (caribd.AudioFormatCode == 1)
+                if (descriptor.AudioFormatCode == 1)
                 {
                     if (localOffset == 3)
                     {
                         this.SelectedInfo.SelectedLabel = "24-Bit";
                     }
                 }
-                else if (caribd.AudioFormatCode >= 2 &&
-                         caribd.AudioFormatCode <= 8)
+                else if (descriptor.AudioFormatCode >= 2 &&
+                         descriptor.AudioFormatCode <= 8)
                 {
                     if (localOffset == 3)
                     {
                         this.SelectedInfo.SelectedLabel = "Maximum Bit Rate";
                     }
                 }
-                else if (caribd.AudioFormatCode >= 9 &&
-                         caribd.AudioFormatCode <= 13)
+                else if (descriptor.AudioFormatCode >= 9 &&
+                         descriptor.AudioFormatCode <= 13)
                 {
                     if (localOffset == 3)
                     {
                         this.SelectedInfo.SelectedLabel = "Dependent Audio Code Format";
                     }
                 }
-                else if (caribd.AudioFormatCode == 14)
+                else if (descriptor.AudioFormatCode == 14)
                 {
                     if (localOffset == 3)
                     {
                         this.SelectedInfo.SelectedLabel = "Reserved";
                     }
                 }
-                else if (caribd.AudioFormatCode == 15)
+                else if (descriptor.AudioFormatCode == 15)
                 {
                     if (localOffset == 3)
                     {
@@ -274,10 +274,10 @@ namespace ZalmeRo
                     if (Int32.TryParse(strParentDisplayName.Substring(strParentDisplayName.LastIndexOf(' ') + 1), out nSelectedCellNumber)
                          && nSelectedCellNumber >= 1 && nSelectedCellNumber <= mCEAShortAudioDescriptorList.Count)
                     {
-                        CEAShortAudioDescriptor caribdFound = (CEAShortAudioDescriptor)mCEAShortAudioDescriptorList[nSelectedCellNumber - 1];
-                        if (caribdFound != null)
+                        CEAShortAudioDescriptor foundDescriptor = (CEAShortAudioDescriptor)mCEAShortAudioDescriptorList[nSelectedCellNumber - 1];
+                        if (foundDescriptor != null)
                         {
-                            caribdFound.UpdateSelectedInfo(selectedInfo, e);
+                            foundDescriptor.UpdateSelectedInfo(selectedInfo, e);
                         }
                     }
                 }

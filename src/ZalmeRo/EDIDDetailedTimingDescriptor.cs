@@ -203,62 +203,62 @@ namespace ZalmeRo
             int nIndex = selectedInfo.SelectedCellNumber;
             // Only the first byte of each field and some shared high-bit bytes are mapped, so
             // clicking any other byte leaves the label as the base call set it.
-            int SelectedOffset = ComputeSelectedOffset(nIndex);
+            int nSelectedOffset = ComputeSelectedOffset(nIndex);
 
-            if ((SelectedOffset == PixelClockOffset) ||
-                (SelectedOffset == (PixelClockOffset + 1)))
+            if ((nSelectedOffset == PixelClockOffset) ||
+                (nSelectedOffset == (PixelClockOffset + 1)))
             {
                 SelectedInfo.SelectedLabel = strDisplayNamePixelClock;
             }
-            else if ((SelectedOffset == HActivePixelOffset) ||
-                     (SelectedOffset == (HActivePixelOffset + 2)))
+            else if ((nSelectedOffset == HActivePixelOffset) ||
+                     (nSelectedOffset == (HActivePixelOffset + 2)))
             {
                 SelectedInfo.SelectedLabel = strDisplayNameHActivePixels;
             }
-            else if (SelectedOffset == HBlankingOffset)
+            else if (nSelectedOffset == HBlankingOffset)
             {
                 SelectedInfo.SelectedLabel = strDisplayNameHBlankingPixels;
             }
-			else if ((SelectedOffset == VActiveLineOffset) ||
-                     (SelectedOffset == (VActiveLineOffset + 2)))
+			else if ((nSelectedOffset == VActiveLineOffset) ||
+                     (nSelectedOffset == (VActiveLineOffset + 2)))
 			{
 				SelectedInfo.SelectedLabel = strDisplayNameVActiveLines;
 			}
-			else if (SelectedOffset == VBlankingOffset)
+			else if (nSelectedOffset == VBlankingOffset)
 			{
 				SelectedInfo.SelectedLabel = strDisplayNameVBlankingLines;
 			}
-            else if ((SelectedOffset == HSyncOffsetOffset) ||
-                     (SelectedOffset == (HSyncOffsetOffset + 3)))
+            else if ((nSelectedOffset == HSyncOffsetOffset) ||
+                     (nSelectedOffset == (HSyncOffsetOffset + 3)))
             {
                 SelectedInfo.SelectedLabel = strDisplayNameHSyncOffset;
             }
-            else if (SelectedOffset == HSyncPulseOffset)
+            else if (nSelectedOffset == HSyncPulseOffset)
             {
                 SelectedInfo.SelectedLabel = strDisplayNameHSyncPulse;
             }
-            else if (SelectedOffset == (VSyncOffsetOffset))
+            else if (nSelectedOffset == (VSyncOffsetOffset))
             {
                 SelectedInfo.SelectedLabel = strDisplayNameVSyncOffset;
             }
-            else if ((SelectedOffset == HImageSizeOffset) ||
-                     (SelectedOffset == (HImageSizeOffset + 2)))
+            else if ((nSelectedOffset == HImageSizeOffset) ||
+                     (nSelectedOffset == (HImageSizeOffset + 2)))
             {
                 SelectedInfo.SelectedLabel = strDisplayNameHImageSize;
             }
-            else if (SelectedOffset == VImageSizeOffset)
+            else if (nSelectedOffset == VImageSizeOffset)
             {
                 SelectedInfo.SelectedLabel = strDisplayNameVImageSize;
             }
-            else if (SelectedOffset == HBorderOffset)
+            else if (nSelectedOffset == HBorderOffset)
             {
                 SelectedInfo.SelectedLabel = strDisplayNameHBorder;
             }
-            else if (SelectedOffset == VBorderOffset)
+            else if (nSelectedOffset == VBorderOffset)
 			{
 				SelectedInfo.SelectedLabel = strDisplayNameVBorder;
 			}
-            else if (SelectedOffset == FlagsOffset)
+            else if (nSelectedOffset == FlagsOffset)
             {
                 SelectedInfo.SelectedLabel = strDisplayNameInterlaceLines;
             }

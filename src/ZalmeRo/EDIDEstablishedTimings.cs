@@ -69,7 +69,7 @@ namespace ZalmeRo
 
         public UserCollection CreateEstablishedTimings(byte[] EDIDBufferSource, int nBeginOffset, int nBlockSize, int nBlockNumber, TimingCategory timingCategory)
         {
-            UserCollection customClass = new UserCollection();
+            UserCollection timingList = new UserCollection();
             
             // Bits are visited from 7 down to 0, so each collection lists the high bit first. The
             // manufacturer byte gets a single entry, for bit 7.
@@ -86,10 +86,10 @@ namespace ZalmeRo
                 EDIDEstablishedTimingID establishedTimingID = new EDIDEstablishedTimingID();
 
                 establishedTimingID.CreateEDIDBlock(EDIDBufferSource, nBeginOffset, ESTABLISHED_TIMNG_SIZE_1_BYTE, nBlockNumber, timingCategory, i);
-                customClass.Add(establishedTimingID);
+                timingList.Add(establishedTimingID);
             }
             
-            return customClass;
+            return timingList;
         }
 
         #region Virtual Function Overrides

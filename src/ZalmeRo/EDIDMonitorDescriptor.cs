@@ -184,23 +184,23 @@ namespace ZalmeRo
   
         static public MonitorDataTypeTag DecodeMonitorDataTypeTag(byte bDataTypeTag)
         {
-            MonitorDataTypeTag mdrDataTag;
+            MonitorDataTypeTag dataTypeTag;
             //17 - 249 Currently Undefined
             if (bDataTypeTag >= 17 && bDataTypeTag <= 0xF9)
             {
-                mdrDataTag = MonitorDataTypeTag.MonitorUndefinedDescriptor;
+                dataTypeTag = MonitorDataTypeTag.MonitorUndefinedDescriptor;
             }
             //0 - 15 Defined by Manufacturer
             else if (bDataTypeTag >= 0 && bDataTypeTag <= 15)
             {
-                mdrDataTag = MonitorDataTypeTag.ManufacturerSpecifiedDescriptor;
+                dataTypeTag = MonitorDataTypeTag.ManufacturerSpecifiedDescriptor;
             }
             else
             {
-                mdrDataTag = (MonitorDataTypeTag)bDataTypeTag;
+                dataTypeTag = (MonitorDataTypeTag)bDataTypeTag;
             }
 
-            return mdrDataTag;
+            return dataTypeTag;
         }
 
         static public SecondaryGTF DecodeSecondaryGTF(byte bEncodedByte)

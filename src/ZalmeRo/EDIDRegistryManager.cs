@@ -23,38 +23,38 @@ namespace ZalmeRo
         /// </summary>
         public List<EDIDRegistry> GetUnsortedEDIDRegistryList()
         {
-            List<EDIDRegistry> ediID_List = null;
+            List<EDIDRegistry> edidRegistryList = null;
             string[] deviceTypeNames = RegistryManager.GetRegistryKeyNames(Registry.LocalMachine, EDIDRegistryManager.DISPLAY_REG_SUBKEY);
             if (deviceTypeNames != null && deviceTypeNames.Length > 0)
             {
-                ediID_List = new List<EDIDRegistry>();
+                edidRegistryList = new List<EDIDRegistry>();
                 foreach (string deviceName in deviceTypeNames)
                 {
 
                     string deviceKey = string.Format("{0}\\{1}",EDIDRegistryManager.DISPLAY_REG_SUBKEY,deviceName);
-                    string[] deviceDiversityNames = RegistryManager.GetRegistryKeyNames(Registry.LocalMachine, deviceKey);
+                    string[] deviceInstanceNames = RegistryManager.GetRegistryKeyNames(Registry.LocalMachine, deviceKey);
                     // A type key that cannot be read gives no names, and the scan goes on.
-                    if (deviceDiversityNames == null)
+                    if (deviceInstanceNames == null)
                     {
                         continue;
                     }
 
-                    foreach (string deviceDiversityName in deviceDiversityNames)
+                    foreach (string deviceInstanceName in deviceInstanceNames)
                     {
-                        if (!string.IsNullOrEmpty(deviceDiversityName))
+                        if (!string.IsNullOrEmpty(deviceInstanceName))
                         {
-                            EDIDRegistry registry = new EDIDRegistry(deviceName, deviceDiversityName);
+                            EDIDRegistry registry = new EDIDRegistry(deviceName, deviceInstanceName);
                             // Instances whose EDID cannot be created are skipped, so the list may
                             // be shorter than the instance count.
                             if (registry != null && registry.CreateEDID())
                             {
-                                ediID_List.Add(registry);
+                                edidRegistryList.Add(registry);
                             }
                         }
                     }
                 }
             }
-            return ediID_List;
+            return edidRegistryList;
         }
 
         /// <summary>

@@ -48,12 +48,12 @@ namespace ZalmeRo
                 mCEAHeader = new CEAHeader();
                 mCEAHeader.Create(EDIDBuffer, 0, EDIDBlockNumber);
                 this.Text = string.Format("Block {0} ( {1}) ", EDIDBlockNumber, Tag);
-                EDIDUnsupportedExtensionSegment EDIDSegment = new EDIDUnsupportedExtensionSegment();
+                EDIDUnsupportedExtensionSegment unsupportedSegment = new EDIDUnsupportedExtensionSegment();
                 // One segment covers the whole 128-byte block from offset 0, since none of its
                 // fields are decoded.
-                EDIDSegment.Create(EDIDBuffer, 0, 128, EDIDBlockNumber);
-                EDIDSegment.Description = Description;
-                AddEDIDSegment(EDIDSegment);
+                unsupportedSegment.Create(EDIDBuffer, 0, 128, EDIDBlockNumber);
+                unsupportedSegment.Description = Description;
+                AddEDIDSegment(unsupportedSegment);
             }
         }
 

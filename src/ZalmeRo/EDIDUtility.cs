@@ -429,9 +429,9 @@ namespace ZalmeRo
                 // Every appended block is a VESA block built from a zeroed 128-byte buffer,
                 // including blocks past index 0 that would otherwise be extensions.
                 byte[] draw = new byte[EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES];
-                EDIDVesaBlock EDIDBlock = new EDIDVesaBlock();
-                EDIDBlock.CreateBlankBlock(draw, EDID.OFFSET_0x00, EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES, i);
-                mEDIDBlockList.Add(EDIDBlock);
+                EDIDVesaBlock blankBlock = new EDIDVesaBlock();
+                blankBlock.CreateBlankBlock(draw, EDID.OFFSET_0x00, EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES, i);
+                mEDIDBlockList.Add(blankBlock);
             }
         }
 

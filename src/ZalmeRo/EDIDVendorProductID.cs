@@ -190,21 +190,21 @@ namespace ZalmeRo
         {
             ReadBuffer(MANUFACTURER_NAME_OFFSET_0x08, MANUFACTURER_NAME_SIZE_2_BYTES);
 
-            byte bybFirst = EDIDConverter.ASCIICharToEISAByte(strManufactureName[0]);
-            bybFirst = (byte)(bybFirst << 2);
+            byte byFirst = EDIDConverter.ASCIICharToEISAByte(strManufactureName[0]);
+            byFirst = (byte)(byFirst << 2);
               
-            byte bybSecond = EDIDConverter.ASCIICharToEISAByte(strManufactureName[1]);
+            byte bySecond = EDIDConverter.ASCIICharToEISAByte(strManufactureName[1]);
             // Keeps the top 2 of the second code's 5 bits for byte 08h. The shift by 5 below keeps
             // the low 3 for byte 09h, because the byte cast drops the rest.
-            byte byteFirstBit = (byte)(bybSecond >> 3);
+            byte byteFirstBit = (byte)(bySecond >> 3);
 
-            byte byteI = (byte)(bybFirst | byteFirstBit);
+            byte byteI = (byte)(byFirst | byteFirstBit);
             
-            byte byteSecondBit = (byte)(bybSecond << 5);
+            byte byteSecondBit = (byte)(bySecond << 5);
 
-            byte bybThird = EDIDConverter.ASCIICharToEISAByte(strManufactureName[2]);
+            byte byThird = EDIDConverter.ASCIICharToEISAByte(strManufactureName[2]);
            
-            byte byteII = (byte)(byteSecondBit | bybThird);
+            byte byteII = (byte)(byteSecondBit | byThird);
 
             Buffer.SetByte(EDIDBuffer, MANUFACTURER_NAME_OFFSET_0x08, byteI);
             Buffer.SetByte(EDIDBuffer, MANUFACTURER_NAME_OFFSET_0x08 + 1, byteII);

@@ -85,9 +85,9 @@ namespace ZalmeRo {
 				displayAnalogFeatures.Create( displayParameters.EDIDBuffer, displayParameters.BeginOffset, displayParameters.EDIDBlockNumber );
 				mEDIDDisplayParameters = displayAnalogFeatures;
 			} else if( displayParameters.VideoInputSignal == VideoInputSignal.Digital ) {
-				EDIDDisplayDigitalFeatures displayAnalogFeatures = new EDIDDisplayDigitalFeatures();
-				displayAnalogFeatures.Create( displayParameters.EDIDBuffer, displayParameters.BeginOffset, displayParameters.EDIDBlockNumber );
-				mEDIDDisplayParameters = displayAnalogFeatures;
+				EDIDDisplayDigitalFeatures displayDigitalFeatures = new EDIDDisplayDigitalFeatures();
+				displayDigitalFeatures.Create( displayParameters.EDIDBuffer, displayParameters.BeginOffset, displayParameters.EDIDBlockNumber );
+				mEDIDDisplayParameters = displayDigitalFeatures;
 			} 
 			// If the input signal is neither analog nor digital, the field keeps its previous
 			// value, which may be null, and that value is added.

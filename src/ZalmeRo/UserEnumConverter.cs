@@ -52,12 +52,12 @@ namespace ZalmeRo
             // Enum.GetName returns null when the value matches no named member, and GetField(null)
             // then throws, so only defined enum values can be converted.
             System.Reflection.FieldInfo fi = _enumType.GetField(Enum.GetName(_enumType, value));
-            DescriptionAttribute dna = (DescriptionAttribute)Attribute.GetCustomAttribute(
+            DescriptionAttribute descriptionAttribute = (DescriptionAttribute)Attribute.GetCustomAttribute(
                 fi, typeof(DescriptionAttribute));
             // A member with a Description attribute shows that text in the grid; any other member
             // falls back to its own name.
-            if (dna != null)
-                return dna.Description;
+            if (descriptionAttribute != null)
+                return descriptionAttribute.Description;
             else
                 return value.ToString();
         }
@@ -88,11 +88,11 @@ namespace ZalmeRo
             // member; the first member whose description matches wins.
             foreach (System.Reflection.FieldInfo fi in _enumType.GetFields())
             {
-                DescriptionAttribute dna =
+                DescriptionAttribute descriptionAttribute =
                     (DescriptionAttribute)Attribute.GetCustomAttribute(
                         fi, typeof(DescriptionAttribute));
 
-                if ((dna != null) && ((string)value == dna.Description))
+                if ((descriptionAttribute != null) && ((string)value == descriptionAttribute.Description))
                     return Enum.Parse(_enumType, fi.Name);
             }
             // Falls back to parsing the member name, which throws if the string is neither a

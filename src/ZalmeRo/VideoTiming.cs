@@ -50,11 +50,11 @@ namespace ZalmeRo
             mHImageSize = nHImageSize;
             mVImageSize = nVImageSize;
         }
-        public void SetHParameters(int nHActivePixel, int nHBlanking, int mHSyncOffset, int nHSyncPulse, HorizontalPolarity nHPolarity)
+        public void SetHParameters(int nHActivePixel, int nHBlanking, int nHSyncOffset, int nHSyncPulse, HorizontalPolarity nHPolarity)
         {
             mHActivePixel = nHActivePixel;
             mHBlanking = nHBlanking;
-            this.mHSyncOffset = mHSyncOffset;
+            mHSyncOffset = nHSyncOffset;
             mHSyncPulse = nHSyncPulse;
             mHPolarity = nHPolarity;
         }
@@ -224,12 +224,12 @@ namespace ZalmeRo
 
         public string InterlacedModeString()
         {
-            string strästrInterlaced = string.Empty;
+            string strInterlaced = string.Empty;
             if (this.IsInterlacedMode)
             {
-                strästrInterlaced = "Interlace";
+                strInterlaced = "Interlace";
             }           
-            return strästrInterlaced;
+            return strInterlaced;
         }
 
         /// <summary>
