@@ -20,14 +20,14 @@ namespace ZalmeRo
             this.Tag = strBlockTag;
         }
 
-        public CEA861EBlock(byte[] EDIDDrawDataSource, int nBeginOffset, int nBlockSize, int nEDIDBlockNumber)
+        public CEA861EBlock(byte[] EDIDRawDataSource, int nBeginOffset, int nBlockSize, int nEDIDBlockNumber)
         {
-            CreateBlock(EDIDDrawDataSource, nBeginOffset, nBlockSize, nEDIDBlockNumber);
+            CreateBlock(EDIDRawDataSource, nBeginOffset, nBlockSize, nEDIDBlockNumber);
         }
 
-        public void CreateBlock(byte[] EDIDDrawDataSource, int nBeginOffset, int nBlockSize, int nEDIDBlockNumber)
+        public void CreateBlock(byte[] EDIDRawDataSource, int nBeginOffset, int nBlockSize, int nEDIDBlockNumber)
         {
-            base.CreateBlock(EDIDDrawDataSource, nBeginOffset, nBlockSize, nEDIDBlockNumber);
+            base.CreateBlock(EDIDRawDataSource, nBeginOffset, nBlockSize, nEDIDBlockNumber);
             this.Tag = strBlockTag;
             this.Text = string.Format("Block {0} ( {1}) ", nEDIDBlockNumber, this.Tag);
             BuildEDIDSegments();
@@ -70,7 +70,7 @@ namespace ZalmeRo
                 // fits before byte 126. An offset of 0 means the block holds no timings.
                 if (this.FirstDescriptorBlockStartOffset > 0)
                 {
-                    this.BuildEDIDDescriptorList(this.DrawData, this.FirstDescriptorBlockStartOffset, EDIDDetailedTimingDescriptor.SIZE_18_BYTES, this.MaxNumberOfDTDBlocks);
+                    this.BuildEDIDDescriptorList(this.RawData, this.FirstDescriptorBlockStartOffset, EDIDDetailedTimingDescriptor.SIZE_18_BYTES, this.MaxNumberOfDTDBlocks);
                 }
 
                 // With no timings, padding is taken to start where the data-block walk stopped.
@@ -92,7 +92,7 @@ namespace ZalmeRo
 
                 this.mCEAChecksum = new CEAChecksum();
                 // The last byte of the 128-byte block, offset 127, is the checksum.
-                this.mCEAChecksum.Create(this.DrawData, 127, this.EDIDBlockNumber);
+                this.mCEAChecksum.Create(this.RawData, 127, this.EDIDBlockNumber);
                 this.AddEDIDSegment(mCEAChecksum);
               
             }
@@ -208,24 +208,24 @@ namespace ZalmeRo
             {
                 case CEADataBlockTagCode.Video:
                     mCEAVideoDataBlock = new CEAVideoDataBlock();
-                    mCEAVideoDataBlock.CreateBlock(this.DrawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
+                    mCEAVideoDataBlock.CreateBlock(this.RawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
                     this.AddEDIDSegment(this.mCEAVideoDataBlock);
                     break;
 
                 case CEADataBlockTagCode.Audio:
                     mCEAAudioDataBlock = new CEAAudioDataBlock();
-                    mCEAAudioDataBlock.CreateBlock(this.DrawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
+                    mCEAAudioDataBlock.CreateBlock(this.RawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
                     this.AddEDIDSegment(this.mCEAAudioDataBlock);
                     break;
 
                 case CEADataBlockTagCode.SpeakerAllocation:
                     mCEASpeakerAllocationDataBlock = new CEASpeakerAllocationDataBlock();
-                    mCEASpeakerAllocationDataBlock.CreateBlock(this.DrawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
+                    mCEASpeakerAllocationDataBlock.CreateBlock(this.RawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
                     this.AddEDIDSegment(this.mCEASpeakerAllocationDataBlock);
                     break;
                 case CEADataBlockTagCode.VendorSpecific:
                     mCEAVendorSpecificDataBlock = new CEAVendorSpecificDataBlock();
-                    mCEAVendorSpecificDataBlock.CreateBlock(this.DrawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
+                    mCEAVendorSpecificDataBlock.CreateBlock(this.RawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
                     this.AddEDIDSegment(this.mCEAVendorSpecificDataBlock);
                     break;
                 // Extended-tag blocks get no field; unknown extended tags fall back to a generic
@@ -238,31 +238,31 @@ namespace ZalmeRo
                     if (dataBlockHeader.ExtendedTagCode == CEADataBlockExtendedTagCode.Colorimetry)
                     {
                         colorimetryDataBlock = new CEAColorimetryDataBlock();
-                        colorimetryDataBlock.CreateBlock(this.DrawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
+                        colorimetryDataBlock.CreateBlock(this.RawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
                         this.AddEDIDSegment(colorimetryDataBlock);
                     }
                     else if (dataBlockHeader.ExtendedTagCode == CEADataBlockExtendedTagCode.VideoCapability)
                     {
                         videoCapabilityDataBlock = new CEAVideoCapabilityDataBlock();
-                        videoCapabilityDataBlock.CreateBlock(this.DrawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
+                        videoCapabilityDataBlock.CreateBlock(this.RawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
                         this.AddEDIDSegment(videoCapabilityDataBlock);
                     }
                     else if (dataBlockHeader.ExtendedTagCode == CEADataBlockExtendedTagCode.VendorSpecificAudio)
                     {
                         vendorSpecificAudioBlock = new CEAVendorSpecificAudioBlock();
-                        vendorSpecificAudioBlock.CreateBlock(this.DrawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
+                        vendorSpecificAudioBlock.CreateBlock(this.RawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
                         this.AddEDIDSegment(vendorSpecificAudioBlock);
                     }
                     else if (dataBlockHeader.ExtendedTagCode == CEADataBlockExtendedTagCode.VendorSpecificVideo)
                     {
                         vendorSpecificVideoBlock = new CEAVendorSpecificVideoBlock();
-                        vendorSpecificVideoBlock.CreateBlock(this.DrawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
+                        vendorSpecificVideoBlock.CreateBlock(this.RawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
                         this.AddEDIDSegment(vendorSpecificVideoBlock);
                     }
                     else
                     {
                         CEAExtendedDataBlock extendedDataBlock = new CEAExtendedDataBlock();
-                        extendedDataBlock.CreateBlock(this.DrawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
+                        extendedDataBlock.CreateBlock(this.RawData, dataBlockHeader.BeginOffset, dataBlockHeader.RequiredSize, this.EDIDBlockNumber);
                         this.AddEDIDSegment(extendedDataBlock);
                     }
                     break;

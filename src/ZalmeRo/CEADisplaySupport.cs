@@ -149,7 +149,7 @@ namespace ZalmeRo
         [Description("Supports Audio")]
         [XmlElement]
         [Browsable(true)]
-        public BasicAudio DTDCount
+        public BasicAudio BasicAudio
         {
             get
             {

@@ -97,16 +97,16 @@ namespace ZalmeRo
         public override void UpdateSelectedInfo(SelectedInfo selectedInfo, SelectedGridItemChangedEventArgs e)
         {
             base.UpdateSelectedInfo(selectedInfo, e);
-            // The whole padding run is highlighted at once. This only happens when DrawData is
-            // non-null, and the highlight length comes from DrawData.
+            // The whole padding run is highlighted at once. This only happens when RawData is
+            // non-null, and the highlight length comes from RawData.
             if (Find(e, strCategoryPostDTDPadding, strDisplayNamePostDTDPadding))
             {
                 // Post DTD Padding.
-                if (DrawData != null)
+                if (RawData != null)
                 {
-                    // This uses the length of DrawData, so the highlight spans exactly the bytes
+                    // This uses the length of RawData, so the highlight spans exactly the bytes
                     // stored for this segment.
-                    UpdateSelectedCells(BeginOffset, DrawData.Length);
+                    UpdateSelectedCells(BeginOffset, RawData.Length);
                 }
             }
         }

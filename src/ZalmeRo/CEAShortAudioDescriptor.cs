@@ -161,7 +161,7 @@ namespace ZalmeRo
             base.CreateBlock(EDIDBufferSource, nBeginOffset, nBlockSize, nBlockNumber);
 
             // Evaluate Audio Format Code.
-            mAudioFormatCode = DecodebAudioFormatCode(GetByte(0));
+            mAudioFormatCode = DecodeAudioFormatCode(GetByte(0));
 
             // Evaluate Maximum Channels.
             mMaxChannel = DecodeMaxChannel(GetByte(0));
@@ -177,7 +177,7 @@ namespace ZalmeRo
                 // Index i reads bit 6 - i, so index 0 is 192 kHz (bit 6) and index 6 is 32 kHz
                 // (bit 0). This matches the mapping in SamplingFrequency. For example, byte 0x07
                 // sets indexes 4 to 6: 48, 44.1 and 32 kHz.
-                mSamplingFrequencies[i] = DecodebAudioSamplingFrequency(GetByte(1), 6 - i);
+                mSamplingFrequencies[i] = DecodeAudioSamplingFrequency(GetByte(1), 6 - i);
                 if (mSamplingFrequencies[i] == SupportedSamplingFrequency.Supported)
                 {
                     string strFrequency = SamplingFrequency(i);
@@ -315,7 +315,7 @@ namespace ZalmeRo
         /// </summary>
         /// <param name="bAudioFormatCode"></param>
         /// <returns></returns>
-        public static int DecodebAudioFormatCode(byte bAudioFormatCode)
+        public static int DecodeAudioFormatCode(byte bAudioFormatCode)
         {
             // Shifting right by 3 and then masking with 0x0F keeps bits 6 to 3. For example, 0x09
             // gives 1 and 0x15 gives 2.
@@ -344,7 +344,7 @@ namespace ZalmeRo
         /// <param name="bEncodedSampleingFrequency"></param>
         /// <param name="nBitNumber"></param>
         /// <returns></returns>
-        public static SupportedSamplingFrequency DecodebAudioSamplingFrequency(byte bEncodedSampleingFrequency, int nBitNumber)
+        public static SupportedSamplingFrequency DecodeAudioSamplingFrequency(byte bEncodedSampleingFrequency, int nBitNumber)
         {
             // The default is not supported, so only a set bit gives Supported.
             SupportedSamplingFrequency supportedSamplingFrequency = SupportedSamplingFrequency.NotSuppoted;
@@ -659,7 +659,7 @@ namespace ZalmeRo
         TypeConverter(typeof(ArrayConverter)),
         Category(strCategorySamplingFrequency),
         DisplayName(strFrequency88_2kHz)]
-        public string SupportedSamplingFrequency88_2
+        public string Frequency88_2
         {
             get { return SupportedString(mFrequenciesCode, 3); }
             set { }

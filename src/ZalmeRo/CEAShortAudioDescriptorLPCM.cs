@@ -45,14 +45,14 @@ namespace ZalmeRo
 
             // Byte 2 of the descriptor holds the sample size flags: bit 2 is 24-bit, bit 1 is
             // 20-bit and bit 0 is 16-bit.
-            byte b = (DrawData[2]);
+            byte b = (RawData[2]);
 
-            mBitRate = DrawData[2];
+            mBitRate = RawData[2];
             mBitRate24Bits = b >> 2;
             mBitRate24Bits &= 0x1;
 
             // Unlike the other two flags, this one is taken from GetByte(3) rather than
-            // DrawData[2].
+            // RawData[2].
             mBitRate20Bits = GetByte(3) >> 1;
             mBitRate20Bits &= 0x1;
 

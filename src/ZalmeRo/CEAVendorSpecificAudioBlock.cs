@@ -57,7 +57,7 @@ namespace ZalmeRo
         /// <summary>
         /// Stores the IEEE Registration Identifier.
         /// </summary>
-        private string mEEERegID24Bit;
+        private string mIEEERegID24Bit;
 
         /// <summary>
         /// Stores the Audio Payload.
@@ -92,7 +92,7 @@ namespace ZalmeRo
             // The three bytes just after the Extended Tag are decoded together as one 24-bit
             // identifier by the shared vendor-specific decoder, so this block and the non-audio
             // vendor block show the identifier in the same form.
-            mEEERegID24Bit = CEAVendorSpecificDataBlock.Decode24BitEEERegID(regIDBufferSource);
+            mIEEERegID24Bit = CEAVendorSpecificDataBlock.Decode24BitIEEERegID(regIDBufferSource);
             // Read Audio Payload.
             mVendorSpecificPayload = GetByte(AUDIO_PAYLOAD_LOCAL_OFFSET_0x05);
         }
@@ -228,7 +228,7 @@ namespace ZalmeRo
         }
 
         /// <summary>
-        /// The EEERegID24Bit properety.
+        /// The IEEERegID24Bit properety.
         /// </summary>
         [PropertyOrder(3)]
         [Browsable(true)]
@@ -237,11 +237,11 @@ namespace ZalmeRo
         [Description(strDisplayNameIEEERegID)]
         [DisplayName(strDisplayNameIEEERegID)]
         [TypeConverter(typeof(ArrayConverter))]
-        public string EEERegID24Bit
+        public string IEEERegID24Bit
         {
             // The value is stored as text already decoded during CreateBlock. It stays null until
             // CreateBlock runs.
-            get { return mEEERegID24Bit; }
+            get { return mIEEERegID24Bit; }
             set { }
         }
 

@@ -20,7 +20,7 @@ namespace ZalmeRo
         public const int IEEE_REGID_SIZE_3_BYTES = 3;
 
         public const int IEEE_RID_LOCAL_OFFSET_0x02 = 2;
-        private string mEEERegID24Bit;
+        private string mIEEERegID24Bit;
         private byte mVendorSpecificPayload;
 
         [TypeConverter(typeof(PropertySorter))]
@@ -35,7 +35,7 @@ namespace ZalmeRo
 
             // Reads three bytes directly from the source buffer at nBeginOffset + 2.
             byte[] data = this.ReadBuffer(EDIDBufferSource, nBeginOffset + CEAVendorSpecificVideoBlock.IEEE_RID_LOCAL_OFFSET_0x02, CEAVendorSpecificVideoBlock.IEEE_REGID_SIZE_3_BYTES);
-            this.mEEERegID24Bit = CEAVendorSpecificDataBlock.Decode24BitEEERegID(data);
+            this.mIEEERegID24Bit = CEAVendorSpecificDataBlock.Decode24BitIEEERegID(data);
 
             // Only the first payload byte, at local offset 5, is kept; any further payload bytes
             // are not stored.
@@ -139,9 +139,9 @@ namespace ZalmeRo
         [Description(CEAVendorSpecificVideoBlock.strDisplayNameIEEERegID)]
         [TypeConverter(typeof(ArrayConverter))]
         [XmlElement]
-        public string EEERegID24Bit
+        public string IEEERegID24Bit
         {
-            get { return this.mEEERegID24Bit; }
+            get { return this.mIEEERegID24Bit; }
             set { }
         }
 

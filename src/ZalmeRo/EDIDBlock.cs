@@ -66,7 +66,7 @@ namespace ZalmeRo {
 		
 		public byte[] EDIDBuffer {
 			get {
-				return this.DrawData;
+				return this.RawData;
 			}
 		}
 		public ArrayList EDIDSegmentList {
@@ -82,7 +82,7 @@ namespace ZalmeRo {
 			if( mEDIDSegmentList == null ) {
 				mEDIDSegmentList = new ArrayList();
 			}
-			return mEDIDSegmentList != null && this.DrawData != null;
+			return mEDIDSegmentList != null && this.RawData != null;
 		}
 		public EDIDSegment SelectedEDIDSegment {
 			get {
@@ -120,7 +120,7 @@ namespace ZalmeRo {
 		/// </summary>
 		public void BuildBlankEDIDSegments(){
 			mEDIDSegmentList = new ArrayList();
-			if( mEDIDSegmentList != null && this.DrawData != null ) {
+			if( mEDIDSegmentList != null && this.RawData != null ) {
 				EDIDBlankSegment segment = new EDIDBlankSegment();
 				segment.Create( this.EDIDBuffer, 0, BLOCK_SIZE_128_BYTES, EDIDBlockNumber );
 				mEDIDSegmentList.Add( segment );
@@ -289,13 +289,13 @@ namespace ZalmeRo {
 		/// </summary>
 		public byte Checksum {
 			get {
-				return this.DrawData[this.DrawData.Length - 1];
+				return this.RawData[this.RawData.Length - 1];
 			}
 		}
 		public bool IsValidChecksum() {
 			byte Checksum_to_be_test = this.Checksum;
 			// The stored byte is compared with a value computed over the same buffer.
-			byte Checksum_computed = CEAChecksum.ComputeChecksumByte( this.DrawData );
+			byte Checksum_computed = CEAChecksum.ComputeChecksumByte( this.RawData );
 			return Checksum_to_be_test == Checksum_computed;
 		}
 		public static bool IsValidOffset( int nTestedOffset ) {

@@ -35,12 +35,12 @@ namespace ZalmeRo
         {
             base.CreateBlock(EDIDBufferSource, nBeginOffset, nBlockSize, nBlockNumber);
 
-            this.mWhitePointIndexNumber = this.DrawData[0];
+            this.mWhitePointIndexNumber = this.RawData[0];
             // One byte holds the low-order bits for both coordinates: bits 3 and 2 belong to X,
             // bits 1 and 0 to Y.
-            byte fractions = this.DrawData[1];
-            byte highOrderWhiteX = this.DrawData[2];
-            byte highOrderWhiteY = this.DrawData[3];
+            byte fractions = this.RawData[1];
+            byte highOrderWhiteX = this.RawData[2];
+            byte highOrderWhiteY = this.RawData[3];
 
             double whiteX = EDIDColorCharacteristics.DecodeColor(highOrderWhiteX, fractions, EDIDColorCharacteristics.SPLIT_BITS_BIT3, EDIDColorCharacteristics.SPLIT_BITS_BIT2);
             // Rounded to three decimals for display.
@@ -49,7 +49,7 @@ namespace ZalmeRo
             double whiteY = EDIDColorCharacteristics.DecodeColor(highOrderWhiteY, fractions, EDIDColorCharacteristics.SPLIT_BITS_BIT1, EDIDColorCharacteristics.SPLIT_BITS_BIT0);
             this.mWhiteY = Math.Round(whiteY, 3);
 
-            byte nGammaByte = this.DrawData[4];
+            byte nGammaByte = this.RawData[4];
             this.mGamma = EDIDDisplayFeatures.DecodeGamma(nGammaByte);
         }
 

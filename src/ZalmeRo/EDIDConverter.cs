@@ -81,7 +81,7 @@ namespace ZalmeRo
                     strFormat = ToBinaryString(aByte);
                     break;
                 case DataFormat.ASSCII:
-                    strFormat = ToASSCIIString(aByte);
+                    strFormat = ToASCIIString(aByte);
                     break;
                 default:
                     strFormat = string.Format("{0:X2}", aByte);
@@ -143,7 +143,7 @@ namespace ZalmeRo
         }
 
         //*************************************
-        public static string ToASSCIIString(byte aByte)
+        public static string ToASCIIString(byte aByte)
         {
             // The byte is taken as a character with the same code. For example, 0x41 gives "A".
             string strConverted = string.Format("{0}", Convert.ToChar(aByte));
@@ -196,7 +196,7 @@ namespace ZalmeRo
         }
 
         //*************************************
-        public static string BytesToASCCIIString(byte[] buffer)
+        public static string BytesToASCIIString(byte[] buffer)
         {
             ASCIIEncoding ascii = new ASCIIEncoding();
             string strConverted = ascii.GetString(buffer);

@@ -21,15 +21,15 @@ namespace ZalmeRo
         /// <summary>
         /// Constructor - Constructs an Vendor Specific Extension Block object.
         /// </summary>
-        /// <param name="EDIDDrawData">EDID Block structure</param>
+        /// <param name="EDIDRawData">EDID Block structure</param>
         /// <param name="nBeginOffset">Begin Offset</param>
         /// <param name="nBlockSize">Block Size</param>
         /// <param name="nEDIDBlockNumber">Block Number</param>
-        public EDIDExtensionBlock(byte[] EDIDDrawData, int nBeginOffset, int nBlockSize, int nEDIDBlockNumber)
+        public EDIDExtensionBlock(byte[] EDIDRawData, int nBeginOffset, int nBlockSize, int nEDIDBlockNumber)
         {
             // CreateBlock names the block using Tag before Tag is set here, so Name is rebuilt
             // afterwards once Tag holds its final value.
-            CreateBlock(EDIDDrawData, nBeginOffset, nBlockSize, nEDIDBlockNumber);
+            CreateBlock(EDIDRawData, nBeginOffset, nBlockSize, nEDIDBlockNumber);
             Tag = "CEA-EDID";
             Name = string.Format("Block {0} ( {1}) ", nEDIDBlockNumber, Tag);
         }
@@ -37,16 +37,16 @@ namespace ZalmeRo
         /// <summary>
         /// Create the Extension Block
         /// </summary>
-        /// <param name="EDIDDrawData">EDID Draw structrue</param>
+        /// <param name="EDIDRawData">EDID raw data</param>
         /// <param name="nBeginOffset">Begin Offset</param>
         /// <param name="nBlockSize">Block Size</param>
         /// <param name="nEDIDBlockNumber">Block Number</param>
-        new public void CreateBlock(byte[] EDIDDrawData, int nBeginOffset, int nBlockSize, int nEDIDBlockNumber)
+        new public void CreateBlock(byte[] EDIDRawData, int nBeginOffset, int nBlockSize, int nEDIDBlockNumber)
         {
-            base.CreateBlock(EDIDDrawData, nBeginOffset, nBlockSize, nEDIDBlockNumber);
+            base.CreateBlock(EDIDRawData, nBeginOffset, nBlockSize, nEDIDBlockNumber);
             //-----------------------------------------------------------------------------
             //Copy the block data to local 
-            mExtensionData = ReadBuffer(DrawData, 126, 2);
+            mExtensionData = ReadBuffer(RawData, 126, 2);
 
             // Tag is read at this point, so the name shows whatever Tag held before this call.
             Name = string.Format("Block {0} ( {1}) ", nEDIDBlockNumber, Tag);

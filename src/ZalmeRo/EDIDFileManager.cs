@@ -123,7 +123,7 @@ namespace ZalmeRo
                 {
                     EDIDBlock eDIDBlock = (EDIDBlock)mEDID.EDIDBlock(i);
 
-                    if (fileManager.Write(eDIDBlock.DrawData, 0, eDIDBlock.Size))
+                    if (fileManager.Write(eDIDBlock.RawData, 0, eDIDBlock.Size))
                     {
                         lBytesWritten += eDIDBlock.Size;
                     }
@@ -158,7 +158,7 @@ namespace ZalmeRo
                 // The DAT form writes every loaded block, regardless of the extension count.
                 foreach (EDIDBlock eDIDBlock in mEDID.EDIDBlocks)
                 {
-                    if (fileManager.Write(eDIDBlock.DrawData, 0, eDIDBlock.Size))
+                    if (fileManager.Write(eDIDBlock.RawData, 0, eDIDBlock.Size))
                     {
                         lBytesWritten += eDIDBlock.Size;
                     }

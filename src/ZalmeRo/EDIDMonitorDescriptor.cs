@@ -59,15 +59,15 @@ namespace ZalmeRo
         /// <param name="nBlockNumber"></param>
         public void CreateBlock(byte[] EDIDBufferSource, int nBeginOffset, int nBlockSize, int nBlockNumber)
         {
-            // The base call must come first, because it fills DrawData, BeginOffset and
+            // The base call must come first, because it fills RawData, BeginOffset and
             // EDIDBuffer, which every line below reads.
             base.CreateBlock(EDIDBufferSource, nBeginOffset, nBlockSize, nBlockNumber);
             // The first two header bytes are combined high byte first. For example, 0x00 and 0x00
             // give 0, which is what IsMonitorDiscriptor tests for.
-            mRequiredFlag = (DrawData[0] << 8) | DrawData[1];
-            mReservedFlag = DrawData[2];
-            mMonitorDataTypeTag = DecodeMonitorDataTypeTag(DrawData[3]);
-            mBlockFlag = DrawData[4];  //Block Header
+            mRequiredFlag = (RawData[0] << 8) | RawData[1];
+            mReservedFlag = RawData[2];
+            mMonitorDataTypeTag = DecodeMonitorDataTypeTag(RawData[3]);
+            mBlockFlag = RawData[4];  //Block Header
             // The data area starts right after the 5-byte header. For a descriptor at offset 54 it
             // covers bytes 59 through 71.
             int temp = BeginOffset + DESCRIPTOR_HEADER_SIZE_5_BYTES;
@@ -78,7 +78,7 @@ namespace ZalmeRo
             {
                 // Index 10 is relative to the start of the 18-byte block and lies inside the
                 // 13-byte data area.
-                mSecondaryGTF = DecodeSecondaryGTF(DrawData[SECONDARY_GTF_START_BYTE_10]);
+                mSecondaryGTF = DecodeSecondaryGTF(RawData[SECONDARY_GTF_START_BYTE_10]);
             }
         }
 
@@ -161,10 +161,9 @@ namespace ZalmeRo
             {
                 for (int nIdx = 0; nIdx < decriptorData.Length; nIdx++)
                 {
-                    // This compares each byte with the number 10, the same value as this constant,
-                    // so the scan stops at the first byte equal to 10. Zero bytes are skipped
-                    // rather than ending the string.
-                    if (decriptorData[nIdx] == SECONDARY_GTF_START_BYTE_10)
+                    // The scan stops at the first line feed (0x0A), which ends the text. Zero bytes
+                    // are skipped rather than ending the string.
+                    if (decriptorData[nIdx] == 0x0A)
                     {
                         break;
                     }
@@ -176,7 +175,7 @@ namespace ZalmeRo
 
                 if (asciiBytes.Count > 0)
                 {
-                    strMonitorName = EDIDConverter.BytesToASCCIIString(asciiBytes.ToArray());
+                    strMonitorName = EDIDConverter.BytesToASCIIString(asciiBytes.ToArray());
                 }
             }
             return strMonitorName;

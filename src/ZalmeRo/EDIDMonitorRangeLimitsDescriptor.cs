@@ -83,16 +83,16 @@ namespace ZalmeRo
         /// </summary>
         public new void CreateBlock(byte[] EDIDBufferSource, int nBeginOffset, int nBlockSize, int nBlockNumber)
         {
-            // The base call must come first because it fills DrawData, which the lines below
+            // The base call must come first because it fills RawData, which the lines below
             // index.
             base.CreateBlock(EDIDBufferSource, nBeginOffset, nBlockSize, nBlockNumber);
 
-            mMinVRate = EDIDConverter.ByteToInt(DrawData[MinVRateOffsetShift]);
-            mMaxVRate = EDIDConverter.ByteToInt(DrawData[MaxVRateOffsetShift]);
-            mMinHRate = EDIDConverter.ByteToInt(DrawData[MinHRateOffsetShift]);
-            mMaxHRate = EDIDConverter.ByteToInt(DrawData[MaxHRateOffsetShift]);
+            mMinVRate = EDIDConverter.ByteToInt(RawData[MinVRateOffsetShift]);
+            mMaxVRate = EDIDConverter.ByteToInt(RawData[MaxVRateOffsetShift]);
+            mMinHRate = EDIDConverter.ByteToInt(RawData[MinHRateOffsetShift]);
+            mMaxHRate = EDIDConverter.ByteToInt(RawData[MaxHRateOffsetShift]);
             // This is stored in MHz after scaling, not as the raw byte.
-            mMaxSupportedPixelClock = DecodeMaxSupportedPixelClock(DrawData[MaxSupportedPixelClockOffsetShift]);
+            mMaxSupportedPixelClock = DecodeMaxSupportedPixelClock(RawData[MaxSupportedPixelClockOffsetShift]);
 
         }
 

@@ -95,17 +95,17 @@ namespace ZalmeRo
         public new void CreateBlock(byte[] EDIDBufferSource, int nBeginOffset, int nBlockSize, int nBlockNumber)
         {
             
-            // The base call fills DrawData and the range fields before bytes 12 to 17 are read
+            // The base call fills RawData and the range fields before bytes 12 to 17 are read
             // from it.
             base.CreateBlock(EDIDBufferSource, nBeginOffset, nBlockSize, nBlockNumber);
 
-            mStartFrequency = DecodeCurveStartFrequency(DrawData[FREQ_START_BYTE_12]);
-            mC = DecodeCurveValueC(DrawData[C_START_BYTE_13]);
+            mStartFrequency = DecodeCurveStartFrequency(RawData[FREQ_START_BYTE_12]);
+            mC = DecodeCurveValueC(RawData[C_START_BYTE_13]);
             // Byte 15 is the high byte of M and has no constant of its own.
-            mM = DecodeCurveValueM(DrawData[M_START_BYTE_14], DrawData[15]);//14 and 15
+            mM = DecodeCurveValueM(RawData[M_START_BYTE_14], RawData[15]);//14 and 15
             // K is kept as coded; J, like C, is stored times two.
-            mK = DrawData[K_START_BYTE_16];
-            mJ = DrawData[J_START_BYTE_17] / 2;
+            mK = RawData[K_START_BYTE_16];
+            mJ = RawData[J_START_BYTE_17] / 2;
         }
 
         public override void SetSelectedInfo(SelectedInfo selectedInfo)

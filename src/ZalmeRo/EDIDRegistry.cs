@@ -75,7 +75,7 @@ namespace ZalmeRo
         public bool CreateEDID()
         {
             bool bSuccess = false;
-            byte[] Buffer = GetEDIDDrawData();
+            byte[] Buffer = GetEDIDRawData();
             // Without EDID bytes in the registry, no EDID object is created and EDID stays as it
             // was.
             if (Buffer != null)
@@ -137,7 +137,7 @@ namespace ZalmeRo
         }
 
         //*************************************
-        public byte[] GetEDIDDrawData()
+        public byte[] GetEDIDRawData()
         {
             byte[] Buffer = null;
             if (!String.IsNullOrEmpty(mQueryDeviceRegistryKey))

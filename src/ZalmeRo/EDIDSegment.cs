@@ -100,8 +100,7 @@ namespace ZalmeRo
     public class EDIDCell
     {
         /// <summary>
-        /// Describes a run of bytes inside one 128-byte block, along with the data that is drawn
-        /// for it.
+        /// Describes a run of bytes inside one 128-byte block, along with its raw data.
         /// </summary>
         public EDIDCell()
         {
@@ -113,7 +112,7 @@ namespace ZalmeRo
             mBlockNumber = 0;
             mBeginOffset = 0;
             mSize = 0;
-            mDrawDataBuffer = null;
+            mRawDataBuffer = null;
             mSelected = false;
             mTag = string.Empty;
             mName = string.Empty;
@@ -127,16 +126,16 @@ namespace ZalmeRo
             return sb.ToString();
         }
 
-        public EDIDCell(byte[] drawDataBuffer, int nBeginOffset,
+        public EDIDCell(byte[] rawDataBuffer, int nBeginOffset,
             int nSize, int nBlockNumber)
         {
-            CreateBlock(drawDataBuffer, nBeginOffset, nSize, nBlockNumber);
+            CreateBlock(rawDataBuffer, nBeginOffset, nSize, nBlockNumber);
         }
 
-        public void CreateBlock(byte[] drawDataBuffer, int nBeginOffset,
+        public void CreateBlock(byte[] rawDataBuffer, int nBeginOffset,
             int nSize, int nBlockNumber)
         {
-            mDrawDataBuffer = drawDataBuffer;
+            mRawDataBuffer = rawDataBuffer;
             mBeginOffset = nBeginOffset;
             mSize = nSize;
             mBlockNumber = nBlockNumber;
@@ -223,20 +222,20 @@ namespace ZalmeRo
         }
 
         [Browsable(false)]
-        public byte[] DrawData
+        public byte[] RawData
         {
             get
             {
-                return mDrawDataBuffer;
+                return mRawDataBuffer;
             }
             set
             {
-                mDrawDataBuffer = value;
+                mRawDataBuffer = value;
             }
         }
 
         /// <summary>
-        /// nByteNumber is relative to DrawData, not to the whole buffer. An index outside the data,
+        /// nByteNumber is relative to RawData, not to the whole buffer. An index outside the data,
         /// or a null buffer, yields 0 rather than an exception.
         /// </summary>
         public byte GetByte(int nByteNumber)
@@ -245,9 +244,9 @@ namespace ZalmeRo
 
             try
             {
-                if (DrawData != null && nByteNumber >= 0 && nByteNumber < DrawData.Length)
+                if (RawData != null && nByteNumber >= 0 && nByteNumber < RawData.Length)
                 {
-                    b = DrawData[nByteNumber];
+                    b = RawData[nByteNumber];
                 }
             }
             catch (ArgumentNullException e)
@@ -414,7 +413,7 @@ namespace ZalmeRo
         int mBeginOffset;
         int mSize;
         int mDescriptorNumber;
-        byte[] mDrawDataBuffer;
+        byte[] mRawDataBuffer;
         bool mSelected;
 
         string mTag = string.Empty;
@@ -460,7 +459,7 @@ namespace ZalmeRo
 
 
         /// <summary>
-        /// This writes to the full buffer only. DrawData and any decoded values keep their old
+        /// This writes to the full buffer only. RawData and any decoded values keep their old
         /// contents until CreateBlock is called again.
         /// </summary>
         public void SetEDIDByte(int nIndex, byte byteValue)
@@ -733,7 +732,7 @@ namespace ZalmeRo
         {
             base.CreateBlock(EDIDBufferSource, nBeginOffset, nBlockSize, nBlockNumber);
 
-            // These indices are relative to the segment, because DrawData is the slice copied out
+            // These indices are relative to the segment, because RawData is the slice copied out
             // by base.CreateBlock.
             byte standardTimingByte1 = GetByte(0);
             byte standardTimingByte2 = GetByte(1);

@@ -18,7 +18,7 @@ namespace ZalmeRo
         public const int BLOCK_OFFSET_0x26 = 38;
         public const int SIZE_16_BYTES = 16;
         // Number of the first standard timing ID in the base block (IDs 1 to 8).
-        public const int SIZE_1_BYTE = 1;
+        public const int FIRST_TIMING_NUMBER_1 = 1;
 
         public const string strDisplayNameSTID = "Standard Timing Identifications";
         public const string strCategorySTDT = "Standard Timings";

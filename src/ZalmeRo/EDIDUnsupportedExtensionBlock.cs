@@ -18,11 +18,11 @@ namespace ZalmeRo
         }
 
         //*************************************
-        public EDIDUnsupportedExtensionBlock(Byte[] EDIDDrawDataSource, int nBeginOffset, int nBlockSize, int nBlockNumber)
+        public EDIDUnsupportedExtensionBlock(Byte[] EDIDRawDataSource, int nBeginOffset, int nBlockSize, int nBlockNumber)
         {
             // This class's CreateBlock takes the size before the offset, so the arguments are
             // passed in that order.
-            CreateBlock(EDIDDrawDataSource, nBlockSize, nBeginOffset, nBlockNumber);
+            CreateBlock(EDIDRawDataSource, nBlockSize, nBeginOffset, nBlockNumber);
         }
 
         #endregion // Constructors
@@ -31,10 +31,10 @@ namespace ZalmeRo
         #region Methods
 
         //*************************************
-        public void CreateBlock(Byte[] EDIDDrawDataSource, int nBlockSize, int nBeginOffset, int nBlockNumber)
+        public void CreateBlock(Byte[] EDIDRawDataSource, int nBlockSize, int nBeginOffset, int nBlockNumber)
         {
             // The base class expects the offset before the size, so the two are swapped back here.
-            base.CreateBlock(EDIDDrawDataSource, nBeginOffset, nBlockSize, nBlockNumber);
+            base.CreateBlock(EDIDRawDataSource, nBeginOffset, nBlockSize, nBlockNumber);
             BuildEDIDSegments();
         }
 

@@ -212,11 +212,11 @@ namespace ZalmeRo
             return Result;
         }
 
-        public void AddEDIDBlocks(byte[] EDIDDrawBuffer)
+        public void AddEDIDBlocks(byte[] EDIDRawBuffer)
         {
-            if (EDIDDrawBuffer != null)
+            if (EDIDRawBuffer != null)
             {
-                using (MemoryStream EDIDMemoryStream = new MemoryStream(EDIDDrawBuffer))
+                using (MemoryStream EDIDMemoryStream = new MemoryStream(EDIDRawBuffer))
                 {
                     if ((EDIDMemoryStream != null) && (EDIDMemoryStream.CanRead == true))
                     {
@@ -428,9 +428,9 @@ namespace ZalmeRo
             {
                 // Every appended block is a VESA block built from a zeroed 128-byte buffer,
                 // including blocks past index 0 that would otherwise be extensions.
-                byte[] draw = new byte[EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES];
+                byte[] rawData = new byte[EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES];
                 EDIDVesaBlock blankBlock = new EDIDVesaBlock();
-                blankBlock.CreateBlankBlock(draw, EDID.OFFSET_0x00, EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES, i);
+                blankBlock.CreateBlankBlock(rawData, EDID.OFFSET_0x00, EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES, i);
                 mEDIDBlockList.Add(blankBlock);
             }
         }
@@ -454,12 +454,12 @@ namespace ZalmeRo
             }
         }
 
-        public void AddEDIDBlock(byte[] EDIDDrawDataBlock, int nBlockSize)
+        public void AddEDIDBlock(byte[] EDIDRawDataBlock, int nBlockSize)
         {
             if (mEDIDBlockList != null)
             {
                 // Test for blank Data.
-                if (IsBlankDataBlock(EDIDDrawDataBlock))
+                if (IsBlankDataBlock(EDIDRawDataBlock))
                 {
                     this.AppendBlankEDID(1);
                     return;
@@ -469,24 +469,24 @@ namespace ZalmeRo
                 // strictly in order. Block 0 is always decoded as the VESA base block.
                 int nBlockNumber = this.mEDIDBlockList.Count;
 
-                // Check if the First EDID Draw Data Block in Buffer.
+                // Check if the First EDID Raw Data Block in Buffer.
                 if (nBlockNumber == 0x00)
                 {
                     // Create a VESA STANDARD 0x00 EDID Block
-                    EDIDVesaBlock BaseVesaBlock = new EDIDVesaBlock(EDIDDrawDataBlock, EDID.OFFSET_0x00, EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES, nBlockNumber);
+                    EDIDVesaBlock BaseVesaBlock = new EDIDVesaBlock(EDIDRawDataBlock, EDID.OFFSET_0x00, EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES, nBlockNumber);
                     mEDIDBlockList.Add(BaseVesaBlock);
                 }
-                else if (0 <= EDIDDrawDataBlock.Length)
+                else if (0 <= EDIDRawDataBlock.Length)
                 {
                     // Byte 0 of an extension block is its tag, and it selects the decoder used in
                     // AddExtensionEDIDBlock.
-                    ExtTag extTag = (ExtTag)EDIDDrawDataBlock[0];
-                    this.AddExtensionEDIDBlock(EDIDDrawDataBlock, nBlockSize, nBlockNumber, extTag);
+                    ExtTag extTag = (ExtTag)EDIDRawDataBlock[0];
+                    this.AddExtensionEDIDBlock(EDIDRawDataBlock, nBlockSize, nBlockNumber, extTag);
                 }
             }
         }
 
-        public void AddExtensionEDIDBlock(byte[] EDIDDrawDataBlock, int nBlockSize, int nBlockNumber, ExtTag extTag)
+        public void AddExtensionEDIDBlock(byte[] EDIDRawDataBlock, int nBlockSize, int nBlockNumber, ExtTag extTag)
         {
             // Only the CEA tag gets a full decoder. Every other tag is kept as an unsupported
             // block so that block indices still line up with file positions.
@@ -495,7 +495,7 @@ namespace ZalmeRo
                 case ExtTag.CEAExtensionBlock:
                     {
                         //  Create a CEA Extension Block
-                        CEA861EBlock cea861EBlock = new CEA861EBlock(EDIDDrawDataBlock, EDID.OFFSET_0x00,
+                        CEA861EBlock cea861EBlock = new CEA861EBlock(EDIDRawDataBlock, EDID.OFFSET_0x00,
                             EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES, nBlockNumber);
                         mEDIDBlockList.Add(cea861EBlock);
                     }
@@ -508,7 +508,7 @@ namespace ZalmeRo
                         nonCEAExtensionBlock.Tag = "Non-CEA Extension Block";
                         nonCEAExtensionBlock.Description = string.Format("{0} translation is not supported at this time.", EDIDExtensionBlock.ExtensionTagText(extTag));
                         // This overload takes the size before the offset.
-                        nonCEAExtensionBlock.CreateBlock(EDIDDrawDataBlock,
+                        nonCEAExtensionBlock.CreateBlock(EDIDRawDataBlock,
                             EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES, EDID.OFFSET_0x00, nBlockNumber);
                         mEDIDBlockList.Add(nonCEAExtensionBlock);
                     }
@@ -785,7 +785,7 @@ namespace ZalmeRo
 
         #region Local Members
 
-        private string  mEEERegID24Bit;
+        private string  mIEEERegID24Bit;
         private string  mCECPhysicalAddress;
         private string mMaximumTMDSClockString;
         private int mMaxTMDSClock;
@@ -807,8 +807,8 @@ namespace ZalmeRo
             base.CreateBlock(EDIDBufferSource, nBeginOffset, nBlockSize, nBlockNumber);
 
             // Get the 24-Bit IEEE Registration Identifier
-            byte[] EEERegIDBuffer = ReadBuffer(EDIDBufferSource, nBeginOffset + 1, IEEE_RID_SIZE_3_BYTES);
-            mEEERegID24Bit = Decode24BitEEERegID(EEERegIDBuffer);
+            byte[] IEEERegIDBuffer = ReadBuffer(EDIDBufferSource, nBeginOffset + 1, IEEE_RID_SIZE_3_BYTES);
+            mIEEERegID24Bit = Decode24BitIEEERegID(IEEERegIDBuffer);
             
             // Get the CEC Physical Address
             byte[] PhysicalAddressBuffer = ReadBuffer(EDIDBufferSource, nBeginOffset + 4, PhysicalAddressBufferSize);
@@ -832,20 +832,20 @@ namespace ZalmeRo
             }
         }
 
-        public static string Decode24BitEEERegID(byte[] EEERegIDBuffer)
+        public static string Decode24BitIEEERegID(byte[] IEEERegIDBuffer)
         {
-            string strDecodedEEERegID = string.Empty;
-            if ((EEERegIDBuffer != null) && (EEERegIDBuffer.Length >= 3))
+            string strDecodedIEEERegID = string.Empty;
+            if ((IEEERegIDBuffer != null) && (IEEERegIDBuffer.Length >= 3))
             {
-                strDecodedEEERegID += "0x";
+                strDecodedIEEERegID += "0x";
 
                 // The registration ID bytes are stored least significant first, so they are
                 // reversed before being printed. For example, bytes 03 0C 00 are shown as
                 // 0x000C03.
-                byte[] pszUniqueIEEEIDReversed = EDIDConverter.ReverseBytes(EEERegIDBuffer);
-                strDecodedEEERegID += EDIDConverter.ToHexString(pszUniqueIEEEIDReversed, 0, pszUniqueIEEEIDReversed.Length);
+                byte[] pszUniqueIEEEIDReversed = EDIDConverter.ReverseBytes(IEEERegIDBuffer);
+                strDecodedIEEERegID += EDIDConverter.ToHexString(pszUniqueIEEEIDReversed, 0, pszUniqueIEEEIDReversed.Length);
             }
-            return strDecodedEEERegID;
+            return strDecodedIEEERegID;
         }
 
         public static string DecodePhysicalAddress(byte[] PhysicalAddressBuffer)
@@ -969,7 +969,7 @@ namespace ZalmeRo
         [Category(strCategoryVendorSpecificDataBlock), Browsable(true)]
         [Description("IEEE Registration Identifier"), PropertyOrder(3)]
         [XmlElement]
-        public string EEERegID24Bit { get { return mEEERegID24Bit; } set { ;} }
+        public string IEEERegID24Bit { get { return mIEEERegID24Bit; } set { ;} }
 
         [DisplayName("CEC Physical Address")]
         [TypeConverter(typeof(ArrayConverter))]

@@ -12,7 +12,7 @@ namespace ZalmeRo {
 		/// </summary>
 		public const int 	MAX_4_DESCRIPTORS = 4;
 		public const String strBlockTag = "EDID Base Block";
-		private EDIDHeader							mEIDHeader;
+		private EDIDHeader							mEDIDHeader;
 		private EDIDVendorProductID					mEDIDVendorProductID;
 		private EDIDStructureVersion				mEDIDStructureVersion;
 		private EDIDDisplayFeatures					mEDIDDisplayParameters;
@@ -24,20 +24,20 @@ namespace ZalmeRo {
 		public EDIDVesaBlock() {
 		}
 		
-		public EDIDVesaBlock( byte[] EDIDDrawData, int nBeginOffset, int nBlockSize, int nBlockNumber ) {
+		public EDIDVesaBlock( byte[] EDIDRawData, int nBeginOffset, int nBlockSize, int nBlockNumber ) {
 			// CreateBlock here also builds all segments, so the block is fully parsed after
 			// construction.
-			CreateBlock( EDIDDrawData, nBeginOffset, nBlockSize, nBlockNumber );		}
+			CreateBlock( EDIDRawData, nBeginOffset, nBlockSize, nBlockNumber );		}
 		
-		public new void CreateBlock( byte[] EDIDDrawData, int nBeginOffset, int nBlockSize, int nEDIDBlockNumber ) {
-			base.CreateBlock( EDIDDrawData, nBeginOffset, nBlockSize, nEDIDBlockNumber );
+		public new void CreateBlock( byte[] EDIDRawData, int nBeginOffset, int nBlockSize, int nEDIDBlockNumber ) {
+			base.CreateBlock( EDIDRawData, nBeginOffset, nBlockSize, nEDIDBlockNumber );
 			Tag 				= strBlockTag;
 			Text				= string.Format( "Block {0} ({1}) ", EDIDBlockNumber, Tag );
 			BuildEDIDSegments();
 		}
 		public EDIDHeader Header {
 			get {
-				return mEIDHeader;
+				return mEDIDHeader;
 			}
 		}
 		public EDIDVendorProductID VendorProductID {
@@ -100,9 +100,9 @@ namespace ZalmeRo {
 		public new void BuildEDIDSegments() {
 			base.BuildEDIDSegments();
 			if( IsBuildEDIDSegmentsReady() ) {
-				mEIDHeader							= new EDIDHeader();
-				mEIDHeader.Create( EDIDBuffer, EDIDHeader.BLOCK_OFFSET_0x00, EDIDBlockNumber );
-				base.AddEDIDSegment( mEIDHeader );
+				mEDIDHeader							= new EDIDHeader();
+				mEDIDHeader.Create( EDIDBuffer, EDIDHeader.BLOCK_OFFSET_0x00, EDIDBlockNumber );
+				base.AddEDIDSegment( mEDIDHeader );
 				mEDIDVendorProductID				= new EDIDVendorProductID();
 				mEDIDVendorProductID.Create( EDIDBuffer, EDIDVendorProductID.BLOCK_OFFSET_0x08, EDIDBlockNumber );
 				base.AddEDIDSegment( mEDIDVendorProductID );
@@ -110,25 +110,25 @@ namespace ZalmeRo {
 				mEDIDStructureVersion.Create( EDIDBuffer, EDIDStructureVersion.BLOCK_OFFSET_0x12, EDIDBlockNumber );
 				base.AddEDIDSegment( mEDIDStructureVersion );
 				EDIDDisplayFeatures displayParameters	= new EDIDDisplayFeatures();
-				displayParameters.Create( DrawData, EDIDDisplayFeatures.OFFESET_0x14, EDIDBlockNumber );
+				displayParameters.Create( RawData, EDIDDisplayFeatures.OFFESET_0x14, EDIDBlockNumber );
 				CreateEDIDDisplayParameters( displayParameters );
 				// This must run before BuildEDIDDescriptorList, because the first detailed timing
 				// reads this flag to mark itself as preferred.
 				IsPreferredTimings = displayParameters.PreferredTimingMode == PreferredTimingMode.Yes;
 				mEDIDChromaticity					= new EDIDColorCharacteristics();
-				mEDIDChromaticity.Create( DrawData, EDIDColorCharacteristics.OFFSET_0x19, EDIDBlockNumber );
+				mEDIDChromaticity.Create( RawData, EDIDColorCharacteristics.OFFSET_0x19, EDIDBlockNumber );
 				base.AddEDIDSegment( mEDIDChromaticity );
 				mEDIDEstablishedTiming				= new EDIDEstablishedTimings();
-				mEDIDEstablishedTiming.Create( DrawData, EDIDEstablishedTimings.BLOCK_OFFSET_0x23, EDIDBlockNumber );
+				mEDIDEstablishedTiming.Create( RawData, EDIDEstablishedTimings.BLOCK_OFFSET_0x23, EDIDBlockNumber );
 				base.AddEDIDSegment( mEDIDEstablishedTiming );
 				mEDIDStandardTimings				= new EDIDStandardTimings();
-				mEDIDStandardTimings.Create( DrawData, EDIDStandardTimings.BLOCK_OFFSET_0x26, EDIDStandardTimings.SIZE_16_BYTES, EDIDBlockNumber, EDIDStandardTimings.SIZE_1_BYTE );
+				mEDIDStandardTimings.Create( RawData, EDIDStandardTimings.BLOCK_OFFSET_0x26, EDIDStandardTimings.SIZE_16_BYTES, EDIDBlockNumber, EDIDStandardTimings.FIRST_TIMING_NUMBER_1 );
 				base.AddEDIDSegment( mEDIDStandardTimings );
 				// Descriptors go between the standard timings and the extension flag so the list
 				// stays in offset order.
-				this.BuildEDIDDescriptorList( DrawData, EDIDDetailedTimingDescriptor.OFFSET_0x36, EDIDMonitorDescriptor.BLOCK_SIZE_18_BYTES, MAX_4_DESCRIPTORS );
+				this.BuildEDIDDescriptorList( RawData, EDIDDetailedTimingDescriptor.OFFSET_0x36, EDIDMonitorDescriptor.BLOCK_SIZE_18_BYTES, MAX_4_DESCRIPTORS );
 				mEDIDExtensionFlag					= new EDIDExtensionFlag();
-				mEDIDExtensionFlag.Create( DrawData, EDIDExtensionFlag.OFFSET_0x7E, EDIDBlockNumber );
+				mEDIDExtensionFlag.Create( RawData, EDIDExtensionFlag.OFFSET_0x7E, EDIDBlockNumber );
 				base.AddEDIDSegment( mEDIDExtensionFlag );
 			}
 		}

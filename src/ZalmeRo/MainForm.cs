@@ -190,7 +190,7 @@ namespace ZalmeRo
                     string[] cells = new string[BYTES_PER_ROW_16];
                     for (int i = 0; i < BYTES_PER_ROW_16; i++)
                     {
-                        cells[i] = EDIDConverter.ToFormatString(block.DrawData[nRow * BYTES_PER_ROW_16 + i], DataFormat.Hex_X2);
+                        cells[i] = EDIDConverter.ToFormatString(block.RawData[nRow * BYTES_PER_ROW_16 + i], DataFormat.Hex_X2);
                     }
                     int nIndex = mByteGrid.Rows.Add(cells);
                     mByteGrid.Rows[nIndex].HeaderCell.Value = string.Format("{0}:{1:X2}", block.EDIDBlockNumber, nRow * BYTES_PER_ROW_16);

@@ -61,7 +61,7 @@ namespace ZalmeRo.Tests
             EDIDVesaBlock vesa = (EDIDVesaBlock)edid.EDIDBlock(0);
 
             ((EDIDDisplayFeatures)vesa.EDIDSegmentList[3]).EncodeGamma(2.3);
-            Assert.Equal(2.3, EDIDDisplayFeatures.DecodeGamma(vesa.DrawData[0x17]));
+            Assert.Equal(2.3, EDIDDisplayFeatures.DecodeGamma(vesa.RawData[0x17]));
 
             // The preferred timing's flags (47h) start as digital separate sync, both polarities positive.
             EDIDDetailedTimingDescriptor timing = (EDIDDetailedTimingDescriptor)vesa.EDIDSegmentList[7];
@@ -71,12 +71,12 @@ namespace ZalmeRo.Tests
             timing.EncodeStereoMode(StereoMode.TwoWayInterleavedStereoLeftImage);
             timing.EncodeStereoMode(StereoMode.SequentialStereoRightImage);
             Assert.Equal(VerticalPolarity.Negative, timing.EncodeVerticalPolarity(VerticalPolarity.Negative));
-            flags[0] = vesa.DrawData[0x47];
+            flags[0] = vesa.RawData[0x47];
             Assert.Equal(InterlacedMode.No, timing.DecodeInterlacedMode(flags));
             Assert.Equal(StereoMode.SequentialStereoRightImage, timing.DecodeStereoMode(flags));
             Assert.Equal(VerticalPolarity.Negative, timing.DecodeVPolarity(flags));
             timing.EncodeSyncConfig(SyncConfig.AnalogComposite);
-            flags[0] = vesa.DrawData[0x47];
+            flags[0] = vesa.RawData[0x47];
             Assert.Equal(SyncConfig.AnalogComposite, timing.DecodeSyncConfig(flags));
         }
 

@@ -30,11 +30,11 @@ namespace ZalmeRo.Tests
             Assert.True(monitors[0].IsActiveService);
             Assert.Equal("Digital Monitor", monitors[0].DeviceDescription);
             Assert.True(monitors[0].IsDigitalInput);
-            Assert.Equal(mDigital, ((EDIDBlock)monitors[0].EDID.EDIDBlock(0)).DrawData);
+            Assert.Equal(mDigital, ((EDIDBlock)monitors[0].EDID.EDIDBlock(0)).RawData);
             Assert.False(monitors[1].IsActiveService);
             Assert.Equal("Analog Monitor", monitors[1].DeviceDescription);
             Assert.False(monitors[1].IsDigitalInput);
-            Assert.Equal(mAnalog, ((EDIDBlock)monitors[1].EDID.EDIDBlock(0)).DrawData);
+            Assert.Equal(mAnalog, ((EDIDBlock)monitors[1].EDID.EDIDBlock(0)).RawData);
         }
 
         [Fact]
@@ -63,7 +63,7 @@ namespace ZalmeRo.Tests
                     Dialogs.Click(dialog, (Button)dialog.AcceptButton);
                 });
                 form.LoadFromRegistry();
-                Assert.Equal(mAnalog, ((EDIDBlock)form.mEDID.EDIDBlock(0)).DrawData);
+                Assert.Equal(mAnalog, ((EDIDBlock)form.mEDID.EDIDBlock(0)).RawData);
                 Assert.Equal(8, form.mByteGrid.Rows.Count);
 
                 Registry.LocalMachine.DeleteSubKeyTree(EDIDRegistryManager.DISPLAY_REG_SUBKEY, false);
