@@ -43,13 +43,13 @@ namespace ZalmeRo
             if (IsBuildEDIDSegmentsReady())
             {
                 this.mCEAHeader = new CEAHeader();
-                this.mCEAHeader.Create(this.EDIDBuffer, 0, this.EDIDBlockNumber);
+                this.mCEAHeader.Create(this.EDIDBuffer, CEAHeader.BLOCK_OFFSET_0x00, this.EDIDBlockNumber);
                 this.AddEDIDSegment(this.mCEAHeader);
 
                 this.mCEADisplaySupport = new CEADisplaySupport();
                 // Display support is the single byte at offset 03h, so data blocks begin at offset
                 // 04h.
-                this.mCEADisplaySupport.CreateBlock(this.EDIDBuffer, 0x03, 0x01, this.EDIDBlockNumber);
+                this.mCEADisplaySupport.CreateBlock(this.EDIDBuffer, CEADisplaySupport.DDTInfoBeginOffset, CEADisplaySupport.BLOCK_SIZE, this.EDIDBlockNumber);
                 this.AddEDIDSegment(this.mCEADisplaySupport);
                 nBeginOffset = this.mCEADisplaySupport.EndOffset + 1;
 
@@ -57,7 +57,7 @@ namespace ZalmeRo
                 while (nBeginOffset < this.FirstDescriptorBlockStartOffset)
                 {
                     CEADataBlockHeader dataBlockHeader = new CEADataBlockHeader();
-                    dataBlockHeader.CreateBlock(this.EDIDBuffer, nBeginOffset, 0x02, this.EDIDBlockNumber);
+                    dataBlockHeader.CreateBlock(this.EDIDBuffer, nBeginOffset, CEADataBlockHeader.BLOCK_SIZE_2_BYTES, this.EDIDBlockNumber);
                     if (dataBlockHeader.NextBlockBeginOffset > this.FirstDescriptorBlockStartOffset)
                     {
                         break;
@@ -92,7 +92,7 @@ namespace ZalmeRo
 
                 this.mCEAChecksum = new CEAChecksum();
                 // The last byte of the 128-byte block, offset 127, is the checksum.
-                this.mCEAChecksum.Create(this.RawData, 127, this.EDIDBlockNumber);
+                this.mCEAChecksum.Create(this.RawData, CEAChecksum.Offset, this.EDIDBlockNumber);
                 this.AddEDIDSegment(mCEAChecksum);
               
             }
@@ -194,7 +194,7 @@ namespace ZalmeRo
         /// </summary>
         public int PostDTDPaddingSize(int nLastDTDEndOffset)
         {
-            int nPaddingSize = 127 - nLastDTDEndOffset;
+            int nPaddingSize = CEAChecksum.Offset - nLastDTDEndOffset;
             return nPaddingSize;
         }
 

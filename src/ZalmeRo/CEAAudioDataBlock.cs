@@ -155,7 +155,7 @@ namespace ZalmeRo
                 // is found by its number. Trailing bytes that fill no slot have no descriptor.
                 int nCADIdx = 0;
                 while (nCADIdx < mCEAShortAudioDescriptorList.Count &&
-                       ((CEAShortAudioDescriptor)mCEAShortAudioDescriptorList[nCADIdx]).DescriptorNumber != nIdx / 3 + 1)
+                       ((CEAShortAudioDescriptor)mCEAShortAudioDescriptorList[nCADIdx]).DescriptorNumber != nIdx / CEAShortAudioDescriptor.BLOCK_SIZE_3_BYTES + 1)
                 {
                     nCADIdx++;
                 }

@@ -122,7 +122,7 @@ namespace ZalmeRo {
 			mEDIDSegmentList = new ArrayList();
 			if( mEDIDSegmentList != null && this.RawData != null ) {
 				EDIDBlankSegment segment = new EDIDBlankSegment();
-				segment.Create( this.EDIDBuffer, 0, BLOCK_SIZE_128_BYTES, EDIDBlockNumber );
+				segment.Create( this.EDIDBuffer, OFFSET_0x00, BLOCK_SIZE_128_BYTES, EDIDBlockNumber );
 				mEDIDSegmentList.Add( segment );
 			}
 		}
@@ -205,7 +205,7 @@ namespace ZalmeRo {
 			// Only the first descriptor in block 0 can be the preferred timing, and only when the
 			// features byte announces one; IsPreferredTimings must therefore be set before
 			// descriptors are built.
-			if( IsPreferredTimings && nTotalDetailedDescriptors == 1 && EDIDBlockNumber == 0) {
+			if( IsPreferredTimings && nTotalDetailedDescriptors == 1 && EDIDBlockNumber == EDIDBlockType.Vesa) {
 				detailedDescriptor.IsPreferredTimingMode = true;
 			} else {
 				detailedDescriptor.IsPreferredTimingMode = false;

@@ -426,7 +426,7 @@ namespace ZalmeRo
             base.SetSelectedInfo(selectedInfo);
 
             // Test for Offset 0x19..
-            if( selectedInfo.SelectedCellNumber == 0x19)
+            if( selectedInfo.SelectedCellNumber == OFFSET_0x19)
             {
                 // Cell 0x19 is the first low-bits byte, shared by red and green, and is labeled
                 // with the first field it serves.

@@ -64,7 +64,7 @@ namespace ZalmeRo
         {
             // The bits are kept in place (bits 6-5), so SignalLevelStandard values must be 0x00,
             // 0x20, 0x40 and 0x60 rather than 0 to 3; for example a byte of 0x2F gives 0x20.
-            return (SignalLevelStandard)(byteVideoInput & 0x60);
+            return (SignalLevelStandard)(byteVideoInput & VideoInputDefinitionBitMask.SignalLevelStandard);
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace ZalmeRo
         {
             // Each of the one-bit decoders depends on GetBitmaskedValue returning a value that
             // matches the No/Yes members of its enum.
-            return (SeparateSyncs)EDIDCalculator.GetBitmaskedValue(byteVideoInput, 0x08);
+            return (SeparateSyncs)EDIDCalculator.GetBitmaskedValue(byteVideoInput, VideoInputDefinitionBitMask.SeparateSyncs);
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace ZalmeRo
         /// <returns>Enumeration of the CompositeSyncs</returns>
         public static CompositeSyncs DecodeCompositeSyncs(byte byteVideoInput)
         {
-            return (CompositeSyncs)EDIDCalculator.GetBitmaskedValue(byteVideoInput, 0x04);
+            return (CompositeSyncs)EDIDCalculator.GetBitmaskedValue(byteVideoInput, VideoInputDefinitionBitMask.CompositeSyncs);
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace ZalmeRo
         /// <returns>Boolean for blank to black signaling</returns>
         public static BlankToBlackSetUp DecodeBlankToBlackSetUp(byte byteVideoInput)
         {
-            return (BlankToBlackSetUp)EDIDCalculator.GetBitmaskedValue(byteVideoInput, 0x10);
+            return (BlankToBlackSetUp)EDIDCalculator.GetBitmaskedValue(byteVideoInput, VideoInputDefinitionBitMask.BlankToBlackSetUp);
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace ZalmeRo
         /// <returns>Enumeration for the Syncs on Green</returns>
         public static GreenOnSyncs DecodeGreenOnSyncs(byte byteVideoInput)
         {
-            return (GreenOnSyncs)EDIDCalculator.GetBitmaskedValue(byteVideoInput, 0x02);
+            return (GreenOnSyncs)EDIDCalculator.GetBitmaskedValue(byteVideoInput, VideoInputDefinitionBitMask.GreenOnSyncs);
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace ZalmeRo
         /// <returns>Boolean for serration of vsyncs signaling</returns>
         public static SerrationVsyncs DecodeSerrationVsyncs(byte byteVideoInput)
         {
-            return (SerrationVsyncs)EDIDCalculator.GetBitmaskedValue(byteVideoInput, 0x01);
+            return (SerrationVsyncs)EDIDCalculator.GetBitmaskedValue(byteVideoInput, VideoInputDefinitionBitMask.SerrationVsync);
         }
 
         /// <summary>

@@ -89,7 +89,7 @@ namespace ZalmeRo
         public DFP DecodeDFP(byte byteVideoInput)
         {
             // The DFP flag is bit 0 of the input byte, so DFP.Yes must equal 0x01.
-            return (DFP)(byteVideoInput & 0x01);
+            return (DFP)(byteVideoInput & VideoInputDefinitionBitMask.DFP);
         }
 
         /// <summary>

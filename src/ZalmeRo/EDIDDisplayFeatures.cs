@@ -78,7 +78,7 @@ namespace ZalmeRo
         {
             // The segment is 5 bytes long and starts at nBeginOffset. The getters below read at
             // absolute offsets 20 to 24, so the caller is expected to pass nBeginOffset as 20.
-            CreateBlock(EDIDBufferSource, nBeginOffset, 5, nBlockNumber);    // 5 Bytes
+            CreateBlock(EDIDBufferSource, nBeginOffset, SIZE_5_BYTES, nBlockNumber);
             //----------------------------------------------------------------------------
             mVideoInputByte = GetEDIDByte(InputDefinitionOffset);
             // This decodes VideoInputByte, which rereads the buffer, rather than mVideoInputByte.
@@ -486,7 +486,7 @@ namespace ZalmeRo
         {
             // Only bit 7 is kept. The result is 0x00 or 0x80, so VideoInputSignal must define
             // those values.
-            return (VideoInputSignal)(byteVideoInput & 0x80);
+            return (VideoInputSignal)(byteVideoInput & VideoInputDefinitionBitMask.InputSignal);
         }
 
         /// <summary>

@@ -73,7 +73,7 @@ namespace ZalmeRo
             
             // Bits are visited from 7 down to 0, so each collection lists the high bit first. The
             // manufacturer byte gets a single entry, for bit 7.
-            int max = 7;
+            int max = HIGHEST_BIT_7;
             int min = 0;//reverse order
             if (timingCategory == TimingCategory.Manufacturer)
             {
@@ -144,7 +144,7 @@ namespace ZalmeRo
             {
                 // Tables are searched in the order I, II, then manufacturer. A name found in an
                 // earlier table wins and stops the search.
-                for (int i = 7; i >=0; i--)
+                for (int i = HIGHEST_BIT_7; i >=0; i--)
                 {
                     if (sDisplayName == EDIDEstablishedTimingID.EstablishedTimingI(i))
                     {
@@ -153,7 +153,7 @@ namespace ZalmeRo
                     }
                 }
 
-                for (int i = 7; i >= 0; i--)
+                for (int i = HIGHEST_BIT_7; i >= 0; i--)
                 {
                     if (sDisplayName == EDIDEstablishedTimingID.EstablishedTimingII(i))
                     {
@@ -162,7 +162,7 @@ namespace ZalmeRo
                     }
                 }
 
-                for (int i = 7; i >= 0; i--)
+                for (int i = HIGHEST_BIT_7; i >= 0; i--)
                 {
                     if (sDisplayName == EDIDEstablishedTimingID.EstablishedManufacturerTiming(i))
                     {

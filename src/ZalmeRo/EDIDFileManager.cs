@@ -58,8 +58,8 @@ namespace ZalmeRo
                 // are counted.
                 while (fileManager.Position < fileManager.Length)
                 {
-                    byte[] EDIDData = new byte[128];
-                    int BytesRead = fileManager.Read(EDIDData, 0, 128);
+                    byte[] EDIDData = new byte[EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES];
+                    int BytesRead = fileManager.Read(EDIDData, 0, EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES);
 
                     lBytesRead += BytesRead;
 

@@ -45,7 +45,7 @@ namespace ZalmeRo
         {
             base.SetSelectedInfo(selectedInfo);
             // Only cells 0-7 belong to the header; other cell numbers keep the base labels.
-            if (selectedInfo.SelectedCellNumber >= 0 && selectedInfo.SelectedCellNumber < 8)
+            if (selectedInfo.SelectedCellNumber >= 0 && selectedInfo.SelectedCellNumber < EDIDHeader.BLOCK_SIZE_8_BYTES)
             {
                 this.SelectedInfo.SelectedParentLabel = EDIDHeader.strDisplayNameBytes;
                 this.SelectedInfo.SelectedLabel = string.Format("Byte {0}", selectedInfo.SelectedCellNumber);

@@ -37,7 +37,7 @@ namespace ZalmeRo
             for (int nPairOffset = 1; nPairOffset <= 2; nPairOffset++)
             {
                 EDIDColorPoint edidColorPoint = new EDIDColorPoint();
-                edidColorPoint.CreateBlock(EDIDBufferSource, nBeginOffset + nPairOffset * 5, 5, nBlockNumber);
+                edidColorPoint.CreateBlock(EDIDBufferSource, nBeginOffset + nPairOffset * 5, EDIDColorPoint.BLOCK_SIZE_5_BYTES, nBlockNumber);
 
                 // The number starts at 1 so it matches the "Color Point N" labels.
                 edidColorPoint.DescriptorNumber = nPairOffset;
@@ -52,30 +52,30 @@ namespace ZalmeRo
 
             // Example: BeginOffset 54 and cell 61 give nOffset 2, index 0, remainder 2, so the
             // label is White X of Color Point 1. Header cells leave the base labels unchanged.
-            int nOffset = selectedInfo.SelectedCellNumber - this.BeginOffset - 5; // skip header 5 bytes
+            int nOffset = selectedInfo.SelectedCellNumber - this.BeginOffset - DESCRIPTOR_HEADER_SIZE_5_BYTES;
             // The padding after the last point also keeps the base labels.
-            if (nOffset >= 0 && nOffset < 5 * this.mEDIDColorPointList.Count)
+            if (nOffset >= 0 && nOffset < EDIDColorPoint.BLOCK_SIZE_5_BYTES * this.mEDIDColorPointList.Count)
             {
-                int nIndex = nOffset / 5;
+                int nIndex = nOffset / EDIDColorPoint.BLOCK_SIZE_5_BYTES;
 
-                if ((nOffset % 5) == 0)
+                if ((nOffset % EDIDColorPoint.BLOCK_SIZE_5_BYTES) == 0)
                 {
                     this.SelectedInfo.SelectedLabel = EDIDColorPoint.strDisplayNameWhitePointIndex;
                     this.SelectedInfo.SelectedParentLabel = String.Format("Color Point {0}", nIndex + 1);
                 }
                 // Byte 1 holds the shared low-order bits of both X and Y, and here it is labelled
                 // as White X.
-                if (((nOffset % 5) == 1) || ((nOffset % 5) == 2))
+                if (((nOffset % EDIDColorPoint.BLOCK_SIZE_5_BYTES) == 1) || ((nOffset % EDIDColorPoint.BLOCK_SIZE_5_BYTES) == 2))
                 {
                     this.SelectedInfo.SelectedLabel = EDIDColorPoint.strDisplayNameWhiteX;
                     this.SelectedInfo.SelectedParentLabel = String.Format("Color Point {0}", nIndex + 1);
                 }
-                if ((nOffset % 5) == 3)
+                if ((nOffset % EDIDColorPoint.BLOCK_SIZE_5_BYTES) == 3)
                 {
                     this.SelectedInfo.SelectedLabel = EDIDColorPoint.strDisplayNameWhiteY;
                     this.SelectedInfo.SelectedParentLabel = String.Format("Color Point {0}", nIndex + 1);
                 }
-                if ((nOffset % 5) == 4)
+                if ((nOffset % EDIDColorPoint.BLOCK_SIZE_5_BYTES) == 4)
                 {
                     this.SelectedInfo.SelectedLabel = EDIDColorPoint.strDisplayNameGamma;
                     this.SelectedInfo.SelectedParentLabel = String.Format("Color Point {0}", nIndex + 1);
@@ -96,13 +96,13 @@ namespace ZalmeRo
             if (this.FindDisplayName(e, strDisplayNameColorPoints))
             {
                 // Spans every point: with two points, 10 bytes.
-                this.UpdateSelectedCells(this.BeginOffset + 5, 5 * this.mEDIDColorPointList.Count);
+                this.UpdateSelectedCells(this.BeginOffset + DESCRIPTOR_HEADER_SIZE_5_BYTES, EDIDColorPoint.BLOCK_SIZE_5_BYTES * this.mEDIDColorPointList.Count);
             }
 
             // cell
             if (!string.IsNullOrEmpty(sDisplayName) && int.TryParse(sDisplayName.Substring(sDisplayName.Length - 2, 2), out nIndex))
             {
-                this.UpdateSelectedCells(this.BeginOffset + 5 + (nIndex - 1) * 5, 5);
+                this.UpdateSelectedCells(this.BeginOffset + DESCRIPTOR_HEADER_SIZE_5_BYTES + (nIndex - 1) * EDIDColorPoint.BLOCK_SIZE_5_BYTES, EDIDColorPoint.BLOCK_SIZE_5_BYTES);
             }
             // color points
             else

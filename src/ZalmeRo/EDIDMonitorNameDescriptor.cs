@@ -35,7 +35,7 @@ namespace ZalmeRo
             int nCellNumberOffset = selectedInfo.SelectedCellNumber - this.BeginOffset;
             // Cells 0-4 are the common descriptor prefix and keep the base label; from offset 5 on
             // they are the name text.
-            if (nCellNumberOffset >= 5)
+            if (nCellNumberOffset >= DESCRIPTOR_HEADER_SIZE_5_BYTES)
             {
                 this.SelectedInfo.SelectedLabel = EDIDMonitorNameDescriptor.strDisplayNameMonitorName;
             }
@@ -47,9 +47,9 @@ namespace ZalmeRo
             int nOffset = 0;
             if (FindCategory(e, EDIDMonitorDescriptor.strMonitorDescriptorCategory) && FindDisplayName(e, EDIDMonitorNameDescriptor.strDisplayNameMonitorName))                
             {
-                nOffset = this.BeginOffset + 5;
+                nOffset = this.BeginOffset + DESCRIPTOR_HEADER_SIZE_5_BYTES;
                 // Highlights the 13 name bytes (18 - 5).
-                UpdateSelectedCells(nOffset, (EDIDMonitorDescriptor.BLOCK_SIZE_18_BYTES - 5));
+                UpdateSelectedCells(nOffset, (EDIDMonitorDescriptor.BLOCK_SIZE_18_BYTES - DESCRIPTOR_HEADER_SIZE_5_BYTES));
             }
         }
         #endregion

@@ -114,7 +114,7 @@ namespace ZalmeRo
                 this.SelectedInfo.SelectedLabel = strDisplayNameMaxHRate;
             else if (offset == MaxSupportedPixelClockOffsetShift)
                 this.SelectedInfo.SelectedLabel = strDisplayNameMaxPixelClock;
-            else if (offset == (MaxSupportedPixelClockOffsetShift + 1))
+            else if (offset == SECONDARY_GTF_START_BYTE_10)
                 this.SelectedInfo.SelectedLabel = strDisplayNameSecondaryGTF;
         }
 
@@ -155,7 +155,7 @@ namespace ZalmeRo
                 }
                 else if (FindDisplayName(e, strDisplayNameSecondaryGTF))
                 {
-                    nBeginOffset = BeginOffset + (MaxSupportedPixelClockOffsetShift + 1);
+                    nBeginOffset = BeginOffset + SECONDARY_GTF_START_BYTE_10;
                     UpdateSelectedCells(nBeginOffset, 1);
                 }
             }

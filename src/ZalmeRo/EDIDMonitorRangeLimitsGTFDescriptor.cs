@@ -147,29 +147,29 @@ namespace ZalmeRo
                 if (FindDisplayName(e, strDisplayNameStartFrequency))
                 {
                     nBeginOffset = BeginOffset + FREQ_START_BYTE_12;
-                    UpdateSelectedCells(nBeginOffset, 1);
+                    UpdateSelectedCells(nBeginOffset, FREQ_SIZE_1_BYTE);
                 }
 
                 else if (FindDisplayName(e, strDisplayNameC))
                 {
                     nBeginOffset = BeginOffset + C_START_BYTE_13;
-                    UpdateSelectedCells(nBeginOffset, 1);
+                    UpdateSelectedCells(nBeginOffset, C_SIZE_1_BYTE);
                 }
                 else if (FindDisplayName(e, strDisplayNameM))
                 {
                     nBeginOffset = BeginOffset + M_START_BYTE_14;
                     // M is highlighted as two cells so both of its bytes show.
-                    UpdateSelectedCells(nBeginOffset, 2);
+                    UpdateSelectedCells(nBeginOffset, M_SIZE_2_BYTES);
                 }
                 else if (FindDisplayName(e, strDisplayNameK))
                 {
                     nBeginOffset = BeginOffset + K_START_BYTE_16;
-                    UpdateSelectedCells(nBeginOffset, 1);
+                    UpdateSelectedCells(nBeginOffset, K_SIZE_1_BYTE);
                 }
                 else if (FindDisplayName(e, strDisplayNameJ))
                 {
                     nBeginOffset = BeginOffset + J_START_BYTE_17;
-                    UpdateSelectedCells(nBeginOffset, 1);
+                    UpdateSelectedCells(nBeginOffset, J_SIZE_1_BYTE);
                 }
             }
         }

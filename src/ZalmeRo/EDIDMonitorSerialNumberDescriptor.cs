@@ -93,7 +93,7 @@ namespace ZalmeRo
             int nByteNumber = (selectedInfo.SelectedCellNumber - BeginOffset);
 
             // Byte 5-17: 13-byte Monitor Serial Number As ASCII String (ASCII Character Set)
-            if (nByteNumber >= (5))
+            if (nByteNumber >= DESCRIPTOR_HEADER_SIZE_5_BYTES)
             {
                 // Any cell from byte 5 onward within this descriptor maps to the serial number,
                 // since bytes 5 to 17 are its 13 ASCII characters; no upper bound is checked here.
@@ -121,11 +121,11 @@ namespace ZalmeRo
                 if (FindDisplayName(e, strDisplayNameMonitorSerialNumber))
                 {
                     // Select the Monitor Serial Number Cells
-                    nFirstCellNumber = BeginOffset + 5;
+                    nFirstCellNumber = BeginOffset + DESCRIPTOR_HEADER_SIZE_5_BYTES;
 
                     // Highlights the 13 serial number bytes, from descriptor byte 5 through byte
                     // 17.
-                    UpdateSelectedCells(nFirstCellNumber, 13);
+                    UpdateSelectedCells(nFirstCellNumber, DESCRIPTOR_DATA_SIZE_13_BYTES);
                 }
             }
         }

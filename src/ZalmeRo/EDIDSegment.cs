@@ -328,7 +328,7 @@ namespace ZalmeRo
             get
             {
                 // Example: offset 22 in block 1 gives the address 22 + 1 * 128 = 150.
-                return BeginOffset + EDIDBlockNumber * 128;
+                return BeginOffset + EDIDBlockNumber * EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES;
             }
         }
 

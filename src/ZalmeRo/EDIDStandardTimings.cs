@@ -37,14 +37,14 @@ namespace ZalmeRo
             this.mSTDTimingIdentificationList = new UserCollection();
 
             // Builds Size / 2 entries; with an odd Size the last byte belongs to no ID.
-            for (int i = 0; i < this.Size / 2; i++)
+            for (int i = 0; i < this.Size / EDIDStandardTimingID.SIZE_2_BYTES; i++)
             {
                 EDIDStandardTimingID edidStandardTimingID = new EDIDStandardTimingID();
-                int nIDOffset = this.BeginOffset + i * 2;
+                int nIDOffset = this.BeginOffset + i * EDIDStandardTimingID.SIZE_2_BYTES;
                 // nStartIDNumber lets the numbering continue from an earlier list. For example, a
                 // start of 9 numbers the entries from 9 on.
                 edidStandardTimingID.DescriptorNumber = i + nStartIDNumber;
-                edidStandardTimingID.CreateBlock(this.EDIDBuffer, nIDOffset, 2, this.EDIDBlockNumber);
+                edidStandardTimingID.CreateBlock(this.EDIDBuffer, nIDOffset, EDIDStandardTimingID.SIZE_2_BYTES, this.EDIDBlockNumber);
 
                 this.mSTDTimingIdentificationList.Add(edidStandardTimingID);
             }
@@ -57,14 +57,14 @@ namespace ZalmeRo
             // Counts from the fixed offset 0x26, not from BeginOffset. Example: cell 41 gives
             // nOffset 3, index 1, odd, so the label is Aspect Ratio of ID 2.
             int nOffset = selectedInfo.SelectedCellNumber - BLOCK_OFFSET_0x26;
-            int nIndex = nOffset / 2;
+            int nIndex = nOffset / EDIDStandardTimingID.SIZE_2_BYTES;
 
-            if ((nOffset % 2) == 0)
+            if ((nOffset % EDIDStandardTimingID.SIZE_2_BYTES) == 0)
             {
                 this.SelectedInfo.SelectedLabel = "Horizontal Active Pixels";
                 this.SelectedInfo.SelectedParentLabel = String.Format("Standard Timing Identification {0}", nIndex + 1);
             }
-            if ((nOffset % 2) == 1)
+            if ((nOffset % EDIDStandardTimingID.SIZE_2_BYTES) == 1)
             {
                 this.SelectedInfo.SelectedLabel = "Image Aspect Ratio";
                 this.SelectedInfo.SelectedParentLabel = String.Format("Standard Timing Identification {0}", nIndex + 1);
@@ -89,7 +89,7 @@ namespace ZalmeRo
                 // JUST ID, FIND BinClasses
                 else if (!string.IsNullOrEmpty(sDisplayName) && int.TryParse(sDisplayName[sDisplayName.Length - 1].ToString(), out nIndex))
                 {
-                    UpdateSelectedCells(2 * (nIndex - 1) + this.BeginOffset, 2);
+                    UpdateSelectedCells(EDIDStandardTimingID.SIZE_2_BYTES * (nIndex - 1) + this.BeginOffset, EDIDStandardTimingID.SIZE_2_BYTES);
                 }
                 // List or ID, take no action, find BinClasses
                 else if (!string.IsNullOrEmpty(sDisplayName))

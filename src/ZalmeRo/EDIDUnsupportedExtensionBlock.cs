@@ -46,12 +46,12 @@ namespace ZalmeRo
             {
                 // The standard defines BYTE 1,2,3 as the header. Could be used to display version, etc.
                 mCEAHeader = new CEAHeader();
-                mCEAHeader.Create(EDIDBuffer, 0, EDIDBlockNumber);
+                mCEAHeader.Create(EDIDBuffer, CEAHeader.BLOCK_OFFSET_0x00, EDIDBlockNumber);
                 this.Text = string.Format("Block {0} ( {1}) ", EDIDBlockNumber, Tag);
                 EDIDUnsupportedExtensionSegment unsupportedSegment = new EDIDUnsupportedExtensionSegment();
                 // One segment covers the whole 128-byte block from offset 0, since none of its
                 // fields are decoded.
-                unsupportedSegment.Create(EDIDBuffer, 0, 128, EDIDBlockNumber);
+                unsupportedSegment.Create(EDIDBuffer, OFFSET_0x00, BLOCK_SIZE_128_BYTES, EDIDBlockNumber);
                 unsupportedSegment.Description = Description;
                 AddEDIDSegment(unsupportedSegment);
             }

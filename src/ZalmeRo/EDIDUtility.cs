@@ -470,7 +470,7 @@ namespace ZalmeRo
                 int nBlockNumber = this.mEDIDBlockList.Count;
 
                 // Check if the First EDID Raw Data Block in Buffer.
-                if (nBlockNumber == 0x00)
+                if (nBlockNumber == EDIDBlockType.Vesa)
                 {
                     // Create a VESA STANDARD 0x00 EDID Block
                     EDIDVesaBlock BaseVesaBlock = new EDIDVesaBlock(EDIDRawDataBlock, EDID.OFFSET_0x00, EDID.VESA_STANDARD_BLOCK_SIZE_128_BYTES, nBlockNumber);
@@ -835,7 +835,7 @@ namespace ZalmeRo
         public static string Decode24BitIEEERegID(byte[] IEEERegIDBuffer)
         {
             string strDecodedIEEERegID = string.Empty;
-            if ((IEEERegIDBuffer != null) && (IEEERegIDBuffer.Length >= 3))
+            if ((IEEERegIDBuffer != null) && (IEEERegIDBuffer.Length >= IEEE_RID_SIZE_3_BYTES))
             {
                 strDecodedIEEERegID += "0x";
 
@@ -851,7 +851,7 @@ namespace ZalmeRo
         public static string DecodePhysicalAddress(byte[] PhysicalAddressBuffer)
         {
             string strDecodedPhyscialAddress = string.Empty;
-            if ((PhysicalAddressBuffer != null) && (PhysicalAddressBuffer.Length >= 2))
+            if ((PhysicalAddressBuffer != null) && (PhysicalAddressBuffer.Length >= PhysicalAddressBufferSize))
             {
                 // Unlike the registration ID, the address is stored most significant byte first,
                 // so the bytes are converted in their stored order.
@@ -1039,7 +1039,7 @@ namespace ZalmeRo
             // The standard timings start 5 bytes into the descriptor, after the descriptor header,
             // and occupy 12 bytes. At 2 bytes per timing that gives 6 entries, numbered from 9
             // onward.
-            int nSTIDBeginOffset = BeginOffset + 5;
+            int nSTIDBeginOffset = BeginOffset + DESCRIPTOR_HEADER_SIZE_5_BYTES;
             // Create Standard Display Id.            
             mEDIDStandardTimings.Create(EDIDBufferSource, nSTIDBeginOffset, EXT_STANDARD_TIMING_SIZE_12_BYTES, 
                 EDIDBlockNumber, CONTINUE_TIMING_NUMBER_9);
@@ -1053,7 +1053,7 @@ namespace ZalmeRo
             if (this.FindDisplayName(e, "Standard Timing Identifications") == true)
             {
                 // Select 12-Hex Cells.
-                this.UpdateSelectedCells(BeginOffset + 5, EDIDMonitorStandardTimingsDescriptor.EXT_STANDARD_TIMING_SIZE_12_BYTES);
+                this.UpdateSelectedCells(BeginOffset + DESCRIPTOR_HEADER_SIZE_5_BYTES, EDIDMonitorStandardTimingsDescriptor.EXT_STANDARD_TIMING_SIZE_12_BYTES);
             }
             else
             {
@@ -1066,7 +1066,7 @@ namespace ZalmeRo
                     (Int32.TryParse(strDisplayName.Substring(strDisplayName.Length - 2, 2), out nTimingNum) == true))
                 {
                     // Select 2-Hex Cells.
-                    this.UpdateSelectedCells(BeginOffset + 5 + (nTimingNum - EDIDMonitorStandardTimingsDescriptor.CONTINUE_TIMING_NUMBER_9) * 2, 2);
+                    this.UpdateSelectedCells(BeginOffset + DESCRIPTOR_HEADER_SIZE_5_BYTES + (nTimingNum - EDIDMonitorStandardTimingsDescriptor.CONTINUE_TIMING_NUMBER_9) * EDIDStandardTimingID.SIZE_2_BYTES, EDIDStandardTimingID.SIZE_2_BYTES);
                 }
                 else
                 {
@@ -1160,7 +1160,7 @@ namespace ZalmeRo
             int nDataIndex = selectedInfo.SelectedCellNumber - this.BeginOffset;
             // Bytes from offset 5 of the descriptor onward are the manufacturer data, so all of
             // them select the same label.
-            if (nDataIndex >= 5)
+            if (nDataIndex >= DESCRIPTOR_HEADER_SIZE_5_BYTES)
             {
                 this.SelectedInfo.SelectedLabel = EDIDMonitorManufacturerSpecifiedDescriptor.strDisplayNameDescriptorData;
             }
@@ -1176,7 +1176,7 @@ namespace ZalmeRo
             {
                 if (this.FindDisplayName(e, EDIDMonitorManufacturerSpecifiedDescriptor.strDisplayNameDescriptorData) == true)
                 {
-                    nDataBeginOffset = this.BeginOffset + 5;
+                    nDataBeginOffset = this.BeginOffset + DESCRIPTOR_HEADER_SIZE_5_BYTES;
 
                     //Select 13 bytes
                     this.UpdateSelectedCells(nDataBeginOffset, EDIDMonitorDescriptor.DESCRIPTOR_DATA_SIZE_13_BYTES);
