@@ -6,10 +6,10 @@ namespace ZalmeRo {
 	using System.Collections;
 	/// <summary>Class <c>EDIDBlock</c>
 	/// This class implements the 128-byte block in the EDID data.
-	/// This class is the based block of the CEADataBlockCollection and EDIDExtensionVesaBlock.
+	/// This class is the base block of the EDIDVesaBlock and EDIDExtensionBlock.
 	/// </summary>
-	/// <seealso cref="EDIDExtensionVesaBlock" />
-	/// <seealso cref="CEADataBlockCollection" />
+	/// <seealso cref="EDIDVesaBlock" />
+	/// <seealso cref="EDIDExtensionBlock" />
 	public class EDIDBlock : EDIDCell {
 
 		/// <summary>

@@ -6,7 +6,7 @@ using System.Globalization;
 namespace ZalmeRo
 {
     /// <summary>
-    /// EDIDEnumConverter class.
+    /// UserEnumConverter class.
     /// </summary>
     internal class UserEnumConverter : EnumConverter
     {
