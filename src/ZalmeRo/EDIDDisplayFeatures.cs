@@ -541,16 +541,16 @@ namespace ZalmeRo
         /// <summary>
         /// Encode the Standby
         /// </summary>
-        /// <param name="SupportedStand"></param>
-        public void EncodeStandby(Standby SupportedStand)
+        /// <param name="standbyValue"></param>
+        public void EncodeStandby(Standby standbyValue)
         {
             // This read-modify-write clears only bit 7 and keeps the other six flags in the shared
             // byte.
             byte byteValue = GetEDIDByte(SupportedFeatureOffset);//Keep the original settings
             byteValue &= 0x7F;
-            // SupportedStand must be 0 or 0x80. Any other value would also set bits owned by the
+            // standbyValue must be 0 or 0x80. Any other value would also set bits owned by the
             // other flags.
-            byte byteStandby = (byte)(byteValue | (byte)SupportedStand);
+            byte byteStandby = (byte)(byteValue | (byte)standbyValue);
             SetEDIDByte(SupportedFeatureOffset, byteStandby);
         }
 

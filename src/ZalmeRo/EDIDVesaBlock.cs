@@ -16,7 +16,7 @@ namespace ZalmeRo {
 		private EDIDVendorProductID					mEDIDVendorProductID;
 		private EDIDStructureVersion				mEDIDStructureVersion;
 		private EDIDDisplayFeatures					mEDIDDisplayParameters;
-		private EDIDColorCharacteristics			mEDIDChromaticity;
+		private EDIDColorCharacteristics			mEDIDColorCharacteristics;
 		private EDIDEstablishedTimings				mEDIDEstablishedTiming;
 		private EDIDStandardTimings					mEDIDStandardTimings;
 		private EDIDExtensionFlag					mEDIDExtensionFlag;
@@ -55,9 +55,9 @@ namespace ZalmeRo {
 				return mEDIDDisplayParameters;
 			}
 		}
-		public EDIDColorCharacteristics EDIDChromaticity {
+		public EDIDColorCharacteristics EDIDColorCharacteristics {
 			get {
-				return mEDIDChromaticity;
+				return mEDIDColorCharacteristics;
 			}
 		}
 		public EDIDEstablishedTimings EDIDEstablishedTiming {
@@ -115,9 +115,9 @@ namespace ZalmeRo {
 				// This must run before BuildEDIDDescriptorList, because the first detailed timing
 				// reads this flag to mark itself as preferred.
 				IsPreferredTimings = displayParameters.PreferredTimingMode == PreferredTimingMode.Yes;
-				mEDIDChromaticity					= new EDIDColorCharacteristics();
-				mEDIDChromaticity.Create( RawData, EDIDColorCharacteristics.OFFSET_0x19, EDIDBlockNumber );
-				base.AddEDIDSegment( mEDIDChromaticity );
+				mEDIDColorCharacteristics					= new EDIDColorCharacteristics();
+				mEDIDColorCharacteristics.Create( RawData, EDIDColorCharacteristics.OFFSET_0x19, EDIDBlockNumber );
+				base.AddEDIDSegment( mEDIDColorCharacteristics );
 				mEDIDEstablishedTiming				= new EDIDEstablishedTimings();
 				mEDIDEstablishedTiming.Create( RawData, EDIDEstablishedTimings.BLOCK_OFFSET_0x23, EDIDBlockNumber );
 				base.AddEDIDSegment( mEDIDEstablishedTiming );
