@@ -842,8 +842,8 @@ namespace ZalmeRo
                 // The registration ID bytes are stored least significant first, so they are
                 // reversed before being printed. For example, bytes 03 0C 00 are shown as
                 // 0x000C03.
-                byte[] pszUniqueIEEEIDReversed = EDIDConverter.ReverseBytes(IEEERegIDBuffer);
-                strDecodedIEEERegID += EDIDConverter.ToHexString(pszUniqueIEEEIDReversed, 0, pszUniqueIEEEIDReversed.Length);
+                byte[] reversedIEEERegID = EDIDConverter.ReverseBytes(IEEERegIDBuffer);
+                strDecodedIEEERegID += EDIDConverter.ToHexString(reversedIEEERegID, 0, reversedIEEERegID.Length);
             }
             return strDecodedIEEERegID;
         }
