@@ -77,12 +77,11 @@ namespace ZalmeRo
         }
 
         /// <summary>
-        /// Despite its name, this moves the upper nibble down: 0xA5 gives 0x0A, the same as
-        /// GetUpperNibble.
+        /// Moves the lower nibble up and drops the upper one: 0xA5 gives 0x50.
         /// </summary>
         public static byte ShiftToUpperNibble(byte byteInput)
         {
-            byte MSN = (byte)((byteInput) >> 4);
+            byte MSN = (byte)((byteInput) << 4);
 
             return MSN;
         }

@@ -78,6 +78,14 @@ namespace ZalmeRo.Tests
             timing.EncodeSyncConfig(SyncConfig.AnalogComposite);
             flags[0] = vesa.RawData[0x47];
             Assert.Equal(SyncConfig.AnalogComposite, timing.DecodeSyncConfig(flags));
+
+            // Bits 11-8 of the active width and image width go to the upper nibbles of 3Ah and 44h.
+            timing.EncodeHActivePixel(1280);
+            timing.EncodeHImageSize(700);
+            Assert.Equal(1280, timing.DecodeHActivePixel(new[] { vesa.RawData[0x38], (byte)0, vesa.RawData[0x3A] }));
+            Assert.Equal(700, timing.DecodeHImageSize(new[] { vesa.RawData[0x42], (byte)0, vesa.RawData[0x44] }));
+            Assert.Equal(0x51, vesa.RawData[0x3A]);
+            Assert.Equal(0x21, vesa.RawData[0x44]);
         }
 
         [Fact]
